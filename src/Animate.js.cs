@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable()]
+public class Animate : MonoBehaviour
+{
+	public Vector3 targetPos;
+	public float animationTime;
+	private Vector3 incDir;
+
+	public virtual void Start()
+	{
+		// Velocity per second: 10 units over 2 s gives 5 units/s. With zero time the step is
+		// non-finite but never applied.
+		incDir = (targetPos - ((Component)this).transform.position) / animationTime;
+	}
+
+	public virtual void Update()
+	{
+		animationTime -= Time.deltaTime;
+		if (animationTime <= 0) return;
+		((Component)this).transform.position = ((Component)this).transform.position + (incDir * Time.deltaTime);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// Type string is "forcedDisplayCentreButton", but the handler called is _ForceDisplayCentreButton.
+/// </summary>
+[Serializable()]
+public class MessageForceDisplayCentreButton : Message
+{
+	public bool displayForced;
+	public MessageForceDisplayCentreButton(bool displayForced) : base("forcedDisplayCentreButton")
+	{
+		this.displayForced = displayForced;
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Sent to "lookAtMe" listeners via _LookAtMe, carrying the Transform reference.
+/// </summary>
+[Serializable()]
+public class MessageLookAtMe : Message
+{
+	public Transform target;
+	public MessageLookAtMe(Transform target) : base("lookAtMe")
+	{
+		this.target = target;
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// Sent to "pauseGame" listeners, which receive it via _PauseGame.
+/// </summary>
+[Serializable()]
+public class MessagePauseGame : Message
+{
+	public bool shouldPause;
+	public MessagePauseGame(bool shouldPause) : base("pauseGame")
+	{
+		this.shouldPause = shouldPause;
+	}
+}

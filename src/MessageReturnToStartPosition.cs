@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Sent to "returnToStartPosition" listeners via _ReturnToStartPosition; carries no data.
+/// </summary>
+[Serializable()]
+public class MessageReturnToStartPosition : Message
+{
+	public MessageReturnToStartPosition() : base("returnToStartPosition")
+	{
+	}
+}

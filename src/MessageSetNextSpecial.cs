@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// Sent to "setNextSpecial" listeners, which receive it via _SetNextSpecial.
+/// </summary>
+[Serializable()]
+public class MessageSetNextSpecial : Message
+{
+	public int special;
+	public MessageSetNextSpecial(int special) : base("setNextSpecial")
+	{
+		this.special = special;
+	}
+}
