@@ -1,0 +1,27 @@
+// Stand-in for the game engine's UI components (UnityEngine.UI, UnityEngine.EventSystems): texts,
+// images and buttons that hold state, and the event system's selected object.
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+	}
+
+	public class Image : Graphic { }
+
+	public class Button : Behaviour { }
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : Behaviour
+	{
+		public GameObject currentSelectedGameObject;
+		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
+	}
+}
