@@ -8,9 +8,10 @@ public class MessageAchievement : Message
 {
 	public object name;
 	public object complete;
-	public MessageAchievement(string name, float complete) : base("achievement")
+	public MessageAchievement(string name, float complete) : base("achievement", false)
 	{
 		this.name = name;
 		this.complete = complete;
+		Send();
 	}
 }

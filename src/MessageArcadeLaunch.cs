@@ -9,10 +9,11 @@ public class MessageArcadeLaunch : Message
 	public float delay;
 	public int type;
 	public int waves;
-	public MessageArcadeLaunch(int type, float delay, int waves) : base("arcadeLaunch")
+	public MessageArcadeLaunch(int type, float delay, int waves) : base("arcadeLaunch", false)
 	{
 		this.type = type;
 		this.delay = delay;
 		this.waves = waves;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageDifficultyLevel : Message
 {
 	public int difficultyLevel;
-	public MessageDifficultyLevel(int difficultyLevel) : base("difficultyLevel")
+	public MessageDifficultyLevel(int difficultyLevel) : base("difficultyLevel", false)
 	{
 		this.difficultyLevel = difficultyLevel;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageForceDisplayCentreButton : Message
 {
 	public bool displayForced;
-	public MessageForceDisplayCentreButton(bool displayForced) : base("forcedDisplayCentreButton")
+	public MessageForceDisplayCentreButton(bool displayForced) : base("forcedDisplayCentreButton", false)
 	{
 		this.displayForced = displayForced;
+		Send();
 	}
 }

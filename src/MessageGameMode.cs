@@ -7,8 +7,9 @@ using System;
 public class MessageGameMode : Message
 {
 	public int gameMode;
-	public MessageGameMode(int gameMode) : base("gameMode")
+	public MessageGameMode(int gameMode) : base("gameMode", false)
 	{
 		this.gameMode = gameMode;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageHealthMod : Message
 {
 	public object mod;
-	public MessageHealthMod(int mod) : base("healthMod")
+	public MessageHealthMod(int mod) : base("healthMod", false)
 	{
 		this.mod = mod;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageLocation : Message
 {
 	public int location;
-	public MessageLocation(int location) : base("location")
+	public MessageLocation(int location) : base("location", false)
 	{
 		this.location = location;
+		Send();
 	}
 }

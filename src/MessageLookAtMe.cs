@@ -8,8 +8,9 @@ using UnityEngine;
 public class MessageLookAtMe : Message
 {
 	public Transform target;
-	public MessageLookAtMe(Transform target) : base("lookAtMe")
+	public MessageLookAtMe(Transform target) : base("lookAtMe", false)
 	{
 		this.target = target;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessagePauseGame : Message
 {
 	public bool shouldPause;
-	public MessagePauseGame(bool shouldPause) : base("pauseGame")
+	public MessagePauseGame(bool shouldPause) : base("pauseGame", false)
 	{
 		this.shouldPause = shouldPause;
+		Send();
 	}
 }

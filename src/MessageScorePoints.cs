@@ -7,8 +7,9 @@ using System;
 public class MessageScorePoints : Message
 {
 	public int points;
-	public MessageScorePoints(int points) : base("score")
+	public MessageScorePoints(int points) : base("score", false)
 	{
 		this.points = points;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSetDifficultyLevel : Message
 {
 	public object difficultyLevel;
-	public MessageSetDifficultyLevel(int difficultyLevel) : base("setDifficultyLevel")
+	public MessageSetDifficultyLevel(int difficultyLevel) : base("setDifficultyLevel", false)
 	{
 		this.difficultyLevel = difficultyLevel;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSetGameMode : Message
 {
 	public object gameMode;
-	public MessageSetGameMode(int gameMode) : base("setGameMode")
+	public MessageSetGameMode(int gameMode) : base("setGameMode", false)
 	{
 		this.gameMode = gameMode;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSetLocation : Message
 {
 	public object location;
-	public MessageSetLocation(int location) : base("setLocation")
+	public MessageSetLocation(int location) : base("setLocation", false)
 	{
 		this.location = location;
+		Send();
 	}
 }

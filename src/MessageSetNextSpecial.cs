@@ -7,8 +7,9 @@ using System;
 public class MessageSetNextSpecial : Message
 {
 	public int special;
-	public MessageSetNextSpecial(int special) : base("setNextSpecial")
+	public MessageSetNextSpecial(int special) : base("setNextSpecial", false)
 	{
 		this.special = special;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSetPosition : Message
 {
 	public int position;
-	public MessageSetPosition(int position) : base("position")
+	public MessageSetPosition(int position) : base("position", false)
 	{
 		this.position = position;
+		Send();
 	}
 }

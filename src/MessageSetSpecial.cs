@@ -7,8 +7,9 @@ using System;
 public class MessageSetSpecial : Message
 {
 	public int special;
-	public MessageSetSpecial(int special) : base("setSpecial")
+	public MessageSetSpecial(int special) : base("setSpecial", false)
 	{
 		this.special = special;
+		Send();
 	}
 }

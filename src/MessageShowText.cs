@@ -12,22 +12,24 @@ public class MessageShowText : Message
 	public int fadeTime;
 	public Texture texture;
 	public int row;
-	public MessageShowText(string text, int fadeOutDelay, int fadeTime, Texture image) : base("showText")
+	public MessageShowText(string text, int fadeOutDelay, int fadeTime, Texture image) : base("showText", false)
 	{
 		this.row = 0;
 		this.texture = image;
 		this.text = text;
 		this.fadeOutDelay = fadeOutDelay;
 		this.fadeTime = fadeTime;
+		Send();
 	}
 	/// <summary>
 	/// This form leaves texture null.
 	/// </summary>
-	public MessageShowText(string text, int fadeOutDelay, int fadeTime) : base("showText")
+	public MessageShowText(string text, int fadeOutDelay, int fadeTime) : base("showText", false)
 	{
 		this.row = 0;
 		this.text = text;
 		this.fadeOutDelay = fadeOutDelay;
 		this.fadeTime = fadeTime;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSkeetDown : Message
 {
 	public int specialFlag2;
-	public MessageSkeetDown(int specialFlag2) : base("skeetDown")
+	public MessageSkeetDown(int specialFlag2) : base("skeetDown", false)
 	{
 		this.specialFlag2 = specialFlag2;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSkeetMissed : Message
 {
 	public int specialFlag;
-	public MessageSkeetMissed(int specialFlag) : base("skeetMissed")
+	public MessageSkeetMissed(int specialFlag) : base("skeetMissed", false)
 	{
 		this.specialFlag = specialFlag;
+		Send();
 	}
 }

@@ -7,8 +7,9 @@ using System;
 public class MessageSkeetsHit : Message
 {
 	public int skeetsHit;
-	public MessageSkeetsHit(int skeetsHit) : base("skeetsHit")
+	public MessageSkeetsHit(int skeetsHit) : base("skeetsHit", false)
 	{
 		this.skeetsHit = skeetsHit;
+		Send();
 	}
 }

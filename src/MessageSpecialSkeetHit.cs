@@ -7,8 +7,9 @@ using System;
 public class MessageSpecialSkeetHit : Message
 {
 	public int special;
-	public MessageSpecialSkeetHit(int special) : base("specialSkeetHit")
+	public MessageSpecialSkeetHit(int special) : base("specialSkeetHit", false)
 	{
 		this.special = special;
+		Send();
 	}
 }
