@@ -44,6 +44,10 @@ namespace UnityEngine
 		internal static IEnumerable<T> Live<T>() where T : Component =>
 			objects.ToList().Where(g => !g.destroyed && g.inScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>().Where(c => !c.destroyed).ToList());
 
+		/// <summary>The active objects of the scene, for the host to look up and print.</summary>
+		public static IEnumerable<GameObject> Scene() =>
+			objects.ToList().Where(g => !g.destroyed && g.inScene && g.activeInHierarchy);
+
 		/// <summary>Takes a built object and its children out of the scene, to be instantiated later.</summary>
 		public static GameObject Prefab(GameObject go)
 		{
@@ -84,8 +88,9 @@ namespace UnityEngine
 			while (true)
 			{
 				var fresh = Behaviours().Where(b => b.awoken && !b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy).ToList();
-				if (fresh.Count == 0) break;
-				foreach (var b in fresh) { b.started = true; if (!b.destroyed) Invoke(b, "Start"); }
+				if (!fresh.Any(b => b.enabled && b.gameObject.activeInHierarchy)) break;
+				foreach (var b in fresh)
+					if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Invoke(b, "Start"); }
 			}
 			foreach (var b in Behaviours().Where(b => b.started).ToList())
 				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Invoke(b, "Update");

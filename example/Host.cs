@@ -1,0 +1,140 @@
+// The host: does the engine's part for the game's scripts. It loads the menu, then turns each
+// typed command into what the player's device would give the engine, and runs frames.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Host
+{
+	public TextWriter output = Console.Out;
+
+	public Host(string prefsFile, string user, bool gyro, int seed)
+	{
+		// The device's culture: money shows in dollars.
+		CultureInfo.CurrentCulture = new CultureInfo("en-US");
+		Engine.Reset();
+		Scenes.Register();
+		PlayerPrefs.Load(prefsFile);
+		Social.signInName = user;
+		SystemInfo.supportsGyroscope = gyro;
+		UnityEngine.Random.InitState(seed);
+		WWW.services.Clear();
+		WWW.services["www.scoreoid.com"] = new LeaderboardService().Handle;
+		Engine.LoadLevel(0);
+	}
+
+	public void Frames(float seconds)
+	{
+		for (int i = 0, n = Math.Max(1, (int)Math.Round(seconds / Time.frame)); i < n && !Engine.quit; i++) Frame();
+	}
+	void Frame()
+	{
+		int level = Engine.loadedLevel;
+		Engine.Frame();
+		if (Engine.loadedLevel != level) output.WriteLine("== level " + Engine.loadedLevel + " loaded ==");
+	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+	/// <summary>The camera the player looks through: the menu's main camera, or the shooting camera.</summary>
+	public static Camera View() => Camera.main ?? ((GyroCam)UnityEngine.Object.FindObjectOfType(typeof(GyroCam)))?.GetComponent<Camera>();
+
+	/// <summary>Where the named object shows on screen: the first such object in front of the camera.</summary>
+	public static Vector3? ScreenPoint(string name)
+	{
+		Camera cam = View();
+		foreach (GameObject go in Engine.Scene().Where(g => g.name == name))
+		{
+			Collider c = go.GetComponent<Collider>();
+			Vector3 p = cam.WorldToScreenPoint(c ? c.bounds.center : go.transform.position);
+			if (p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height) return p;
+		}
+		return null;
+	}
+
+	/// <summary>Runs one command; false once the game has quit.</summary>
+	public bool Run(string line)
+	{
+		int hash = line.IndexOf('#');
+		string[] w = (hash >= 0 ? line.Substring(0, hash) : line).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return !Engine.quit;
+		switch (w[0])
+		{
+			case "wait": Frames(Number(w[1])); break;
+			case "press": Input.Press(w[1], Time.frame); Frame(); break;
+			case "hold": Input.Press(w[1], Number(w[2])); Frames(Number(w[2])); break;
+			case "axis": Input.SetAxis(w[1], Number(w[2])); Frame(); break;
+			case "click":
+				Vector3? at = w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+					? new Vector3(x, Number(w[2]), 0) : ScreenPoint(string.Join(" ", w.Skip(1)));
+				if (at == null) { output.WriteLine("nothing named " + string.Join(" ", w.Skip(1)) + " on screen"); break; }
+				Input.Click(at.Value);
+				Frame();
+				break;
+			case "touch":
+				var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1], true);
+				Input.touches = new[] { new Touch { phase = phase, position = new Vector2(Number(w[2]), Number(w[3])) } };
+				Frame();
+				break;
+			case "gyro": Input.gyro.attitude = new Quaternion(Number(w[1]), Number(w[2]), Number(w[3]), Number(w[4])); Frame(); break;
+			case "aim": Aim(); break;
+			case "call": Call(w); break;
+			case "screen": PrintScreen(); break;
+			case "prefs":
+				foreach (var p in PlayerPrefs.All) output.WriteLine("pref " + p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
+				break;
+			default: output.WriteLine("unknown command: " + w[0]); break;
+		}
+		return !Engine.quit;
+	}
+
+	/// <summary>The player turns the shooting camera to the nearest target in flight.</summary>
+	void Aim()
+	{
+		Transform cam = View()?.transform;
+		GameObject target = cam == null ? null : Engine.Scene().Where(g => g.tag == "Target" && g.layer == 8 && g.GetComponent<Rigidbody>())
+			.OrderBy(g => Vector3.Distance(g.transform.position, cam.position)).FirstOrDefault();
+		if (target == null) { output.WriteLine("no target in flight"); return; }
+		cam.rotation = Quaternion.LookRotation(target.transform.position - cam.position);
+	}
+
+	/// <summary>A UI button on the named object sends its click handler's method, with an optional argument.</summary>
+	void Call(string[] w)
+	{
+		for (int n = w.Length - 2; n >= 1; n--)
+		{
+			string name = string.Join(" ", w.Skip(1).Take(n));
+			GameObject go = Engine.Scene().FirstOrDefault(g => g.name == name);
+			if (go == null) continue;
+			string[] rest = w.Skip(1 + n).ToArray();
+			if (rest.Length == 1) go.SendMessage(rest[0]);
+			else if (int.TryParse(rest[1], out int i)) go.SendMessage(rest[0], i);
+			else go.SendMessage(rest[0], rest[1]);
+			Frame();
+			return;
+		}
+		output.WriteLine("no object for: " + string.Join(" ", w.Skip(1)));
+	}
+
+	/// <summary>Prints what shows: active UI texts, 3D texts, GUI texts, and the GUI drawn in the last frame.</summary>
+	void PrintScreen()
+	{
+		output.WriteLine("== screen: level " + Engine.loadedLevel + " ==");
+		foreach (GameObject go in Engine.Scene())
+		{
+			Text ui = go.GetComponent<Text>();
+			if (ui && ui.enabled && ui.text != "") output.WriteLine("ui " + Path(go.transform) + ": " + ui.text);
+			TextMesh mesh = go.GetComponent<TextMesh>();
+			Renderer r = go.GetComponent<Renderer>();
+			if (mesh && (!r || r.enabled)) output.WriteLine("text " + Path(go.transform) + ": " + mesh.text);
+			GUIText gt = go.GetComponent<GUIText>();
+			if (gt && gt.color.a > 0 && gt.text != "") output.WriteLine("guitext " + Path(go.transform) + ": " + gt.text);
+		}
+		foreach (string d in GUI.drawn) output.WriteLine("gui " + d);
+	}
+}
