@@ -11,6 +11,7 @@ public class SceneStart : MonoBehaviour {
 	int location;
 	public virtual void Start() {
 		Messenger.instance.Listen("gameMode", this);
+		Messenger.instance.Listen("location", this);
 	}
 
 	public virtual void Update() {

@@ -113,6 +113,8 @@ public class Scoreoid : MonoBehaviour
     {
         // EnableMenu runs on every GUI event, not just once.
         EnableMenu();
+        if (showLeaderBoard)
+            DrawScores();
     }
 
     public virtual IEnumerator CheckPlayer(string name, string pass)
