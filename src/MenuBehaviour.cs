@@ -941,8 +941,8 @@ public class MenuBehaviour : MonoBehaviour {
 				print ("New Game money: " + displayMoney);
 				
 				trophyBuy.SetActive(false);
-				gunSelector.GetComponentInChildren<Text>().text = "Pick Me";
 				gunSelector.SetActive(true);
+				gunSelector.GetComponentInChildren<Text>().text = "Pick Me";
 				trophyBuy.SetActive(false);
 
 			}
