@@ -22,10 +22,11 @@ public class bh : MonoBehaviour
 		return location >= PlayerPrefs.GetInt(modeNames[mode] + " " + diffNames[difficulty] + " Location Unlocked", 1);
 	}
 	/// <summary>
-	/// The menu passes one below the location's number, as it does to isLocked.
+	/// The menu passes one below the location's number, as it does to isLocked, and shows the
+	/// overlay only afterwards, so its text is looked up while it is still inactive.
 	/// </summary>
 	public virtual void ShowUnlock()
 	{
-		GetComponentInChildren<Text>().text = "Location " + (location + 1) + " is locked in " + modeNames[mode] + " " + diffNames[diff];
+		GetComponentInChildren<Text>(true).text = "Location " + (location + 1) + " is locked in " + modeNames[mode] + " " + diffNames[diff];
 	}
 }
