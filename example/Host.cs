@@ -115,7 +115,6 @@ public class Host
 			if (rest.Length == 1) go.SendMessage(rest[0]);
 			else if (int.TryParse(rest[1], out int i)) go.SendMessage(rest[0], i);
 			else go.SendMessage(rest[0], rest[1]);
-			Frame();
 			return;
 		}
 		output.WriteLine("no object for: " + string.Join(" ", w.Skip(1)));

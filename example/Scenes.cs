@@ -212,7 +212,8 @@ public static class Scenes
 		menu.trophyBuy = UiButton("TrophyBuy", canvas.transform, "");
 		menu.trophyDetails = UiButton("TrophyDetails", canvas.transform, "");
 		menu.gunSelector = UiButton("GunSelector", canvas.transform, "");
-		menu.gunSelector.AddComponent<GunSelector>();
+		for (int i = 0; i < 3; i++)
+			UiButton("SelectGun" + i, menu.gunSelector.transform, gunNames[i]).AddComponent<GunSelector>();
 		menu.trophyBuy.transform.localPosition = new Vector3(300, 200, 0);
 		foreach (GameObject panel in new[] { menu.trophyName, menu.trophyBuy, menu.trophyDetails, menu.gunSelector }) panel.SetActive(false);
 		menu.moneyButton = money;

@@ -34,6 +34,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and the engine's state, as a new run of the player would.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in objects.ToList()) DestroyNow(g);
 			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); log.Clear();
 			pendingLevel = -1; loadedLevel = -1; frameCount = 0; quit = false;
 			Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset();
@@ -202,6 +203,7 @@ namespace UnityEngine
 		internal static GameObject Copy(GameObject src, Dictionary<object, object> map)
 		{
 			GameObject root = CopyTree(src, null, map);
+			root.name = src.name + "(Clone)";
 			foreach (var pair in map.ToList())
 				if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
 			root.transform.position = src.transform.position;

@@ -115,7 +115,7 @@ namespace UnityEngine
 			foreach (Transform ch in transform.children.ToList())
 				foreach (GameObject g in ch.gameObject.Tree(includeInactive)) yield return g;
 		}
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
 			Tree(includeInactive).SelectMany(g => g.components.OfType<T>().Where(c => !(c as Object).destroyed)).ToArray();
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) =>
@@ -155,7 +155,7 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 		public Component[] GetComponentsInChildren(Type t) => gameObject.GetComponentsInChildren(t);
 		public bool CompareTag(string t) => gameObject.tag == t;
