@@ -148,7 +148,7 @@ public class Score : MonoBehaviour {
 			prevStreak = currentMulti;
 			currentMulti = 1 + (currentStreak / multiStage);
 			string currentMultiText = "X" + currentMulti;
-			Text[] streakTexts = streakText.GetComponentsInChildren<Text>();
+			Text[] streakTexts = streakText.GetComponentsInChildren<Text>(true);
 			foreach (var text in streakTexts) {
 				text.text = currentMultiText;
 			}
