@@ -66,8 +66,8 @@ public class Host
 		switch (w[0])
 		{
 			case "wait": Frames(Number(w[1])); break;
-			case "press": Input.Press(w[1], Time.frame); Frame(); break;
-			case "hold": Input.Press(w[1], Number(w[2])); Frames(Number(w[2])); break;
+			case "press": Input.Press(string.Join(" ", w.Skip(1)), Time.frame); Frame(); break;
+			case "hold": Input.Press(string.Join(" ", w.Skip(1).Take(w.Length - 2)), Number(w[w.Length - 1])); Frames(Number(w[w.Length - 1])); break;
 			case "axis": Input.SetAxis(w[1], Number(w[2])); Frame(); break;
 			case "click":
 				Vector3? at = w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)

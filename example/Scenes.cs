@@ -272,12 +272,12 @@ public static class Scenes
 		pellet.AddComponent<SphereCollider>().isTrigger = true;
 		pellet.AddComponent<Rigidbody>().useGravity = false;
 		pellet.AddComponent<Shot>().smokePrefab = Effect("Smoke", 1);
-		pellet.AddComponent<Temporary>().life = 0.5f;
+		pellet.AddComponent<Temporary>().life = 1;
 		gun.prefabPellet = pellet.transform;
 		gun.pelletNum = 8;
 		gun.pelletSpread = 2;
 		gun.pelletSize = 0.1f;
-		gun.pelletSpeed = 3000;
+		gun.pelletSpeed = 1500;
 		gun.smokePrefab = Effect("Smoke", 1);
 		foreach (string clip in new[] { "shotgunFire", "dryShot", "reloadSound", "bombSound", "shrinkSound", "duckSound", "slowTimeSound", "bubbleSound", "curseSound", "healthUp" })
 			typeof(Shotgun).GetField(clip).SetValue(gun, Art<AudioClip>(clip));
@@ -316,6 +316,7 @@ public static class Scenes
 		skeet.prefabHealth = Flying("Health", 5);
 		Transform bomb = skeet.prefabBomb = Flying("Bomb", 5, "Bomb");
 		bomb.GetComponent<SphereCollider>().radius = 0.1f;
+		bomb.localScale = new Vector3(3, 3, 3);
 		bomb.gameObject.AddComponent<MeshRenderer>();
 		Bomb blast = bomb.gameObject.AddComponent<Bomb>();
 		blast.smokePrefab = Effect("Smoke", 1);
@@ -377,7 +378,7 @@ public static class Scenes
 
 		new GameObject("TurnManager").AddComponent<TurnManager>();
 		new GameObject("SceneStart").AddComponent<SceneStart>().title = titles[location - 1];
-		GameObject text = new GameObject("Text");
+		GameObject text = new GameObject("TitleText");
 		text.AddComponent<GUIText>();
 		text.AddComponent<GUITexture>();
 		text.AddComponent<TextFade>();

@@ -156,7 +156,7 @@ namespace UnityEngine
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public Component[] GetComponentsInChildren(Type t) => gameObject.GetComponentsInChildren(t);
 		public bool CompareTag(string t) => gameObject.tag == t;
 		public void SendMessage(string method) => gameObject.SendMessage(method);
