@@ -8,7 +8,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class AudioClip : Object { }
 
 	public class Material : Object
@@ -26,7 +25,6 @@ namespace UnityEngine
 		[SerializeField] Material[] shared = { new Material() };
 		bool instanced;
 		public Material sharedMaterial { get { return shared[0]; } set { shared = new[] { value }; instanced = false; } }
-		public Material[] sharedMaterials { get { return shared; } set { shared = value; instanced = false; } }
 		/// <summary>The renderer's own copy of its materials, made on first use.</summary>
 		public Material[] materials
 		{

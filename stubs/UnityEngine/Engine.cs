@@ -277,7 +277,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> values = new Dictionary<string, object>();
 		public static string path;
-		/// <summary>Loads the file the host named; every line is key, type and value, tab-separated.</summary>
+		/// <summary>Loads the file the host named; every line is key, type (int or string) and value, tab-separated.</summary>
 		public static void Load(string file)
 		{
 			path = file;
@@ -287,22 +287,19 @@ namespace UnityEngine
 			{
 				string[] p = line.Split('\t');
 				if (p.Length < 3) continue;
-				values[p[0]] = p[1] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture)
-					: p[1] == "float" ? (object)float.Parse(p[2], CultureInfo.InvariantCulture) : p[2];
+				values[p[0]] = p[1] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
 			}
 		}
 		public static void Save()
 		{
 			if (path == null) return;
 			File.WriteAllLines(path, values.OrderBy(v => v.Key, StringComparer.Ordinal).Select(v =>
-				v.Key + "\t" + (v.Value is int ? "int" : v.Value is float ? "float" : "string") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
+				v.Key + "\t" + (v.Value is int ? "int" : "string") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
 		}
 		public static IEnumerable<KeyValuePair<string, object>> All => values.OrderBy(v => v.Key, StringComparer.Ordinal);
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
 		public static void SetString(string key, string value) { values[key] = value; }
 	}

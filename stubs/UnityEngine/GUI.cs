@@ -15,13 +15,11 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
-		public int fontSize;
 	}
 
 	public class GUISkin : Object
 	{
 		public GUIStyle label = new GUIStyle();
-		public GUIStyle button = new GUIStyle();
 	}
 
 	public static class GUI

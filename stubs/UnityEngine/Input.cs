@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Z, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Return, Space }
+	public enum KeyCode { None, Z, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point;
 		public float distance;
-		public Transform transform => collider ? collider.transform : null;
 	}
 
 	public struct ContactPoint
@@ -32,14 +31,11 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
-		public Rigidbody rigidbody => collider.attachedRigidbody;
 	}
 
 	public struct Bounds
 	{
 		public Vector3 center, extents;
-		public Vector3 size => extents * 2;
 	}
 
 	public class Rigidbody : Component

@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform parentT;
@@ -41,8 +39,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root => parentT == null ? this : parentT.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public Transform Find(string n)
 		{
@@ -68,10 +64,7 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
@@ -89,7 +82,6 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 		public void Translate(Vector3 v) => position += TransformDirection(v);
 		public void LookAt(Vector3 target) { if ((target - position).magnitude > 1e-5f) rotation = Quaternion.LookRotation(target - position); }
-		public void LookAt(Transform target) => LookAt(target.position);
 	}
 
 	public class RectTransform : Transform
