@@ -276,7 +276,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> values = new Dictionary<string, object>();
-		public static string path;
+		static string path;
 		/// <summary>Loads the file the host named; every line is key, type (int or string) and value, tab-separated.</summary>
 		public static void Load(string file)
 		{

@@ -42,7 +42,6 @@ namespace UnityEngine
 	{
 		public float mass = 1;
 		public bool useGravity = true;
-		public bool isKinematic;
 		Vector3 v, w;
 		public Vector3 velocity { get { return v; } set { v = value; } }
 		public Vector3 angularVelocity { get { return w; } set { w = value; } }
@@ -64,12 +63,11 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public Vector3 center;
 		public Rigidbody attachedRigidbody
 		{
 			get { for (Transform t = transform; t != null; t = t.parent) { var rb = t.GetComponent<Rigidbody>(); if (rb) return rb; } return null; }
 		}
-		internal Vector3 worldCenter => transform.TransformPoint(center);
+		internal Vector3 worldCenter => transform.position;
 		internal virtual Vector3 Half => Vector3.zero;
 		public Bounds bounds
 		{
@@ -175,7 +173,6 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody rb in Engine.Live<Rigidbody>())
 			{
-				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.transform.position += rb.velocity * dt;
 				Vector3 w = rb.angularVelocity;
