@@ -13,6 +13,15 @@ public class Listener : MonoBehaviour
 
 public class MessengerTests
 {
+	/// <summary>An empty scene with a Messenger.</summary>
+	static void Fresh()
+	{
+		Engine.Reset();
+		Engine.echo = false;
+		Messenger.instance = null;
+		new GameObject("Messenger").AddComponent<Messenger>();
+	}
+
 	static Listener Make(string name)
 	{
 		var go = new GameObject(name);
@@ -22,10 +31,7 @@ public class MessengerTests
 	[Fact]
 	public void Messages_reach_each_listening_object_once_by_type_and_handler_name()
 	{
-		Engine.Reset();
-		Engine.echo = false;
-		Messenger.instance = null;
-		new GameObject("Messenger").AddComponent<Messenger>();
+		Fresh();
 		Listener a = Make("a"), b = Make("b"), other = Make("other");
 		Messenger.instance.Listen("score", a);
 		Messenger.instance.Listen("score", a.gameObject);
@@ -42,10 +48,7 @@ public class MessengerTests
 	[Fact]
 	public void Destroyed_listeners_are_pruned_and_the_next_one_still_gets_the_message()
 	{
-		Engine.Reset();
-		Engine.echo = false;
-		Messenger.instance = null;
-		new GameObject("Messenger").AddComponent<Messenger>();
+		Fresh();
 		Listener gone = Make("gone"), next = Make("next");
 		Messenger.instance.Listen("score", gone);
 		Messenger.instance.Listen("score", next);
