@@ -34,11 +34,8 @@ namespace UnityEngine
 		static bool Clicked(Rect r) =>
 			Input.GetMouseButtonDown(0) && r.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		public static bool Button(Rect r, string text) { drawn.Add("button \"" + text + "\" " + r); return Clicked(r); }
-		public static bool Button(Rect r, string text, GUIStyle style) => Button(r, text);
 		public static bool Button(Rect r, Texture image) { drawn.Add("button [" + Name(image) + "] " + r); return Clicked(r); }
-		public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, image);
 		public static void Label(Rect r, string text) { drawn.Add("label \"" + text + "\" " + r); }
-		public static void Label(Rect r, string text, GUIStyle style) => Label(r, text);
 		public static string TextArea(Rect r, string text, GUIStyle style) { drawn.Add("text \"" + text + "\" " + r); return text; }
 		public static void DrawTexture(Rect r, Texture image) => DrawTexture(r, image, ScaleMode.StretchToFill);
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode)
