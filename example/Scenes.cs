@@ -78,7 +78,8 @@ public static class Scenes
 		settings.AddComponent<GameSettings>().removeAdsButton = removeAdsButton;
 		settings.AddComponent<GameCenter>();
 		Scoreoid scoreoid = settings.AddComponent<Scoreoid>();
-		scoreoid.username = Social.signInName;
+		// The engine gives a string field the empty string, not null.
+		scoreoid.username = Social.signInName ?? "";
 		scoreoid.customSkin = scoreoid.customSkinSmall = scoreoid.customSkinTiny = Art<GUISkin>("skin");
 		scoreoid.loginTex = Art<Texture>("login");
 		scoreoid.buttonUp = Art<Texture>("up");
@@ -98,7 +99,8 @@ public static class Scenes
 		GameObject money = UiButton("Button_500000", canvas.transform, "$500,000");
 		UiText("Text_M", money.transform, "Buy money");
 		GameObject ads = UiButton("ButtonRemoveAds", canvas.transform, "Remove ads");
-		UiText("Text_rA", ads.transform, "Remove ads");
+		// The ads button's highlight label stays on the canvas, where Find sees it with the button hidden.
+		UiText("Text_rA", canvas.transform, "");
 		ads.SetActive(false);
 		Settings(ads.GetComponent<Button>());
 		new GameObject("EventSystem").AddComponent<EventSystem>();
@@ -252,6 +254,8 @@ public static class Scenes
 	{
 		new GameObject("Messenger").AddComponent<Messenger>();
 		GameObject canvas = Ui("InGameCanvas", null, new Vector2(Screen.width, Screen.height));
+		// Far below the ground, out of the line of fire: the unique items shown on it keep their colliders.
+		canvas.transform.position = new Vector3(0, -10000, 0);
 		GameObject ads = UiButton("ButtonRemoveAds", canvas.transform, "Remove ads");
 		ads.SetActive(false);
 		Settings(ads.GetComponent<Button>());
@@ -287,7 +291,7 @@ public static class Scenes
 		skillCam.AddComponent<GUILayer>();
 		skillCam.AddComponent<SkillShotAnimation>().slowTimeScale = 0.25f;
 		gun.skillCam = skillCam.transform;
-		GameObject frags = Engine.Prefab(new GameObject("SkeetFrags"));
+		GameObject frags = new GameObject("SkeetFrags");
 		frags.AddComponent<Rigidbody>();
 		frags.AddComponent<Temporary>().life = 3;
 		for (int i = 0; i < 3; i++)
@@ -297,7 +301,7 @@ public static class Scenes
 			shard.AddComponent<MeshRenderer>();
 			shard.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.05f, 0.1f);
 		}
-		gun.skeetFrags = frags.transform;
+		gun.skeetFrags = Engine.Prefab(frags).transform;
 		GameObject detail = Engine.Prefab(new GameObject("SkeetDetailFrags"));
 		detail.AddComponent<Rigidbody>();
 		detail.AddComponent<Temporary>().life = 2;

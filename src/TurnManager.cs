@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -57,17 +58,19 @@ public class TurnManager : MonoBehaviour
 		else if (gameMode == 2)
 			skeetsBeforeFade = (skillWaves / 2) * 2;
 	}
-	public virtual void _SkeetDown(MessageSkeetDown msg)
+	public virtual IEnumerator _SkeetDown(MessageSkeetDown msg)
 	{
 		if (!counting)
-			return;
+			yield break;
 		skeetsBeforeFade--;
 		if (skeetsBeforeFade > 0)
-			return;
+			yield break;
 		counting = false;
 		if (gameMode == 0)
 		{
 			new MessageReload();
+			// The next pull comes after the reload, which puts the safety on at 0.3 s.
+			yield return new WaitForSeconds(0.4f);
 			pullPattern = (pullPattern + 1) % 4;
 			new MessagePullReady(pullPattern);
 		}

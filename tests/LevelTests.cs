@@ -73,15 +73,17 @@ public class LevelTests
 		Assert.False(Gun().safety);
 		GameObject first = Play.Targets().Single();
 		Assert.True(first.transform.position.x < 0);
-		play.Run("wait 0.5", "aim", "press Jump");
+		play.Run("wait 1", "aim", "press Jump");
 		Assert.Equal(1, Gun().bulletLimit);
-		play.Run("wait 0.5");
+		while (!Shows("ButtonPull")) play.Run("wait 0.01");
 		Assert.Equal(2, Gun().bulletLimit);
 		Assert.True(Gun().safety);
 		Assert.True(GameObject.FindWithTag("shell2").GetComponent<Renderer>().enabled);
-		Assert.True(Shows("ButtonPull"));
-		play.Run("wait 1", "press Z");
+		play.Run("wait 0.01", "press Z", "wait 0.5");
 		Assert.True(Play.Targets().Single().transform.position.x > 0);
+		Assert.False(Gun().safety);
+		play.Run("press Jump");
+		Assert.Equal(2, Play.Count("Sound shotgunFire"));
 	}
 
 	[Fact]
@@ -148,6 +150,13 @@ public class LevelTests
 		Assert.True(Shows("UniquePanel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("UniqueTotal"));
 		Assert.Equal(3, Play.Count("Plugin ReportProgressIncrement"));
+		play.Run("wait 0.3");
+		GameObject next = Play.Targets().First(t => t.GetComponent<SkeetDown>().specialFlag == 0);
+		Hang(next);
+		Shoot(play, next);
+		play.Run("wait 0.1");
+		Assert.Equal(0, next.layer);
+		Assert.DoesNotContain(Engine.log, l => l.StartsWith("Exception"));
 		play.Run("wait 6");
 		Assert.False(Shows("UniquePanel"));
 	}
@@ -177,12 +186,15 @@ public class LevelTests
 		var play = new Play().Level().Run("wait 3", "press Jump");
 		Assert.False(Play.Logged("Sound shotgunFire"));
 		Assert.False(Play.Logged("Sound dryShot"));
+		Assert.Null(Play.Find("Shard0"));
 		play.Run("press Z", "wait 0.5", "aim");
 		Vector3 gun = Play.Find("Gun").transform.localPosition;
+		GameObject target = Play.Targets().Single();
 		play.Run("press Jump");
 		Assert.True(Play.Logged("Sound shotgunFire"));
 		Assert.Equal(10002, PlayerPrefs.GetInt("gameMoney"));
-		Assert.NotNull(GameObject.Find("SkeetFrags(Clone)"));
+		foreach (Transform shard in GameObject.Find("SkeetFrags(Clone)").transform)
+			Assert.InRange(Vector3.Distance(shard.position, target.transform.position), 0, 1);
 		Assert.NotNull(GameObject.Find("Smoke(Clone)"));
 		Assert.False(GameObject.FindWithTag("shell2").GetComponent<Renderer>().enabled);
 		Assert.True(Shows("ShellEject"));
@@ -274,7 +286,6 @@ public class LevelTests
 		Assert.True(target.GetComponent<SkeetDown>().down);
 		Assert.Equal(0, target.layer);
 		Assert.NotNull(GameObject.Find("Splash(Clone)"));
-		Assert.Equal(1, Play.Count("SkeetShot::_PullReady pullDetails: 1"));
 		play.Run("wait 3");
 		Assert.Equal(1, Play.Count("SkeetShot::_PullReady pullDetails: 1"));
 	}

@@ -234,9 +234,11 @@ public class MenuTests
 	[Fact]
 	public void J08_Saved_money_and_a_saved_ads_choice_are_kept()
 	{
-		new Play("SkeetsHit=25;gameMoney=7;ShowAds=0");
+		var play = new Play("SkeetsHit=25;gameMoney=7;ShowAds=0");
 		Assert.Equal(7, PlayerPrefs.GetInt("gameMoney"));
 		Assert.False(StaticVars.showAds);
 		Assert.Null(Play.Find("ButtonRemoveAds"));
+		play.Level();
+		Assert.Equal(1, Engine.loadedLevel);
 	}
 }

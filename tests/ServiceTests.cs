@@ -107,6 +107,16 @@ public class ServiceTests
 	}
 
 	[Fact]
+	public void J22_The_achievements_view_opens_without_a_user()
+	{
+		var play = new Play().Run("wait 0.1", "click leaderboard_plane", "wait 0.3");
+		ClickDrawn(play, "button \"Achievements\"");
+		play.Run("wait 0.1");
+		Assert.Contains(GUI.drawn, d => d.StartsWith("button \"Leaderboards\""));
+		Assert.DoesNotContain(Engine.log, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
 	public void J22_ScoreSorter_orders_rows_by_score_highest_first()
 	{
 		var rows = new ArrayList { new Array(5, "a"), new Array(12, "b"), new Array(9, "c") };
