@@ -70,20 +70,32 @@ public class Host
 			case "hold": Input.Press(string.Join(" ", w.Skip(1).Take(w.Length - 2)), Number(w[w.Length - 1])); Frames(Number(w[w.Length - 1])); break;
 			case "axis": Input.SetAxis(w[1], Number(w[2])); Frame(); break;
 			case "click":
+				string name = string.Join(" ", w.Skip(1));
+				// An active UI button runs the handlers that the scene links to its click.
+				Button button = Engine.Scene().FirstOrDefault(g => g.name == name && g.GetComponent<Button>())?.GetComponent<Button>();
+				if (button) { button.onClick.Invoke(); Frame(); break; }
 				Vector3? at = w.Length == 3 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
-					? new Vector3(x, Number(w[2]), 0) : ScreenPoint(string.Join(" ", w.Skip(1)));
-				if (at == null) { output.WriteLine("nothing named " + string.Join(" ", w.Skip(1)) + " on screen"); break; }
+					? new Vector3(x, Number(w[2]), 0) : ScreenPoint(name);
+				if (at == null) { output.WriteLine("nothing named " + name + " on screen"); break; }
 				Input.Click(at.Value);
 				Frame();
 				break;
 			case "touch":
-				var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1], true);
-				Input.touches = new[] { new Touch { phase = phase, position = new Vector2(Number(w[2]), Number(w[3])) } };
+				// One PHASE X Y group a finger.
+				Input.touches = Enumerable.Range(0, (w.Length - 1) / 3).Select(i => new Touch
+				{
+					fingerId = i,
+					phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1 + 3 * i], true),
+					position = new Vector2(Number(w[2 + 3 * i]), Number(w[3 + 3 * i]))
+				}).ToArray();
 				Frame();
+				break;
+			case "app" when w.Length == 2 && (w[1] == "pause" || w[1] == "resume"):
+				// The application goes to the background or back: the engine tells the active scripts.
+				foreach (GameObject go in Engine.Scene().ToList()) go.SendMessage("OnApplicationPause", w[1] == "pause", SendMessageOptions.DontRequireReceiver);
 				break;
 			case "gyro": Input.gyro.attitude = new Quaternion(Number(w[1]), Number(w[2]), Number(w[3]), Number(w[4])); Frame(); break;
 			case "aim": Aim(); break;
-			case "call": Call(w); break;
 			case "screen": PrintScreen(); break;
 			case "prefs":
 				foreach (var p in PlayerPrefs.All) output.WriteLine("pref " + p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture));
@@ -101,23 +113,6 @@ public class Host
 			.OrderBy(g => Vector3.Distance(g.transform.position, cam.position)).FirstOrDefault();
 		if (target == null) { output.WriteLine("no target in flight"); return; }
 		cam.rotation = Quaternion.LookRotation(target.transform.position - cam.position);
-	}
-
-	/// <summary>A UI button on the named object sends its click handler's method, with an optional argument.</summary>
-	void Call(string[] w)
-	{
-		for (int n = w.Length - 2; n >= 1; n--)
-		{
-			string name = string.Join(" ", w.Skip(1).Take(n));
-			GameObject go = Engine.Scene().FirstOrDefault(g => g.name == name);
-			if (go == null) continue;
-			string[] rest = w.Skip(1 + n).ToArray();
-			if (rest.Length == 1) go.SendMessage(rest[0]);
-			else if (int.TryParse(rest[1], out int i)) go.SendMessage(rest[0], i);
-			else go.SendMessage(rest[0], rest[1]);
-			return;
-		}
-		output.WriteLine("no object for: " + string.Join(" ", w.Skip(1)));
 	}
 
 	/// <summary>Prints what shows: active UI texts, 3D texts, GUI texts, and the GUI drawn in the last frame.</summary>

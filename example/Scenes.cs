@@ -64,6 +64,8 @@ public static class Scenes
 		UiText("Text", go.transform, text);
 		return go;
 	}
+	/// <summary>Links a UI button's click to the script's handler, as the scene does.</summary>
+	static void OnClick(GameObject button, Action handler) => button.GetComponent<Button>().onClick.AddListener(handler);
 	/// <summary>A menu face: the point 10 units from the camera at this yaw, turned the same way.</summary>
 	static GameObject Face(string name, float yaw)
 	{
@@ -116,8 +118,9 @@ public static class Scenes
 		menu.gameMoney = UiText("GameMoney", canvas.transform, "");
 
 		GameObject pro = UiButton("ButtonPro", canvas.transform, "Go Pro");
-		pro.AddComponent<o>();
-		UiButton("ButtonNow", pro.transform, "Now");
+		o goPro = pro.AddComponent<o>();
+		OnClick(pro, goPro.GoPro);
+		OnClick(UiButton("ButtonNow", pro.transform, "Now"), goPro.GoPro);
 
 		// Main face (yaw 0): modes, and the other sign beside it.
 		GameObject sign = menu.Sign = Face("Sign", 0);
@@ -212,10 +215,14 @@ public static class Scenes
 		// Panels of the trophy room and the unlock overlay.
 		menu.trophyName = UiButton("TrophyName", canvas.transform, "");
 		menu.trophyBuy = UiButton("TrophyBuy", canvas.transform, "");
+		OnClick(menu.trophyBuy, menu.BuyGun);
 		menu.trophyDetails = UiButton("TrophyDetails", canvas.transform, "");
 		menu.gunSelector = UiButton("GunSelector", canvas.transform, "");
 		for (int i = 0; i < 3; i++)
-			UiButton("SelectGun" + i, menu.gunSelector.transform, gunNames[i]).AddComponent<GunSelector>();
+		{
+			GameObject select = UiButton("SelectGun" + i, menu.gunSelector.transform, gunNames[i]);
+			OnClick(select, select.AddComponent<GunSelector>().SelectGun);
+		}
 		menu.trophyBuy.transform.localPosition = new Vector3(300, 200, 0);
 		foreach (GameObject panel in new[] { menu.trophyName, menu.trophyBuy, menu.trophyDetails, menu.gunSelector }) panel.SetActive(false);
 		menu.moneyButton = money;
@@ -397,12 +404,14 @@ public static class Scenes
 		UiText("Text2", Ui("ScoreText2", canvas.transform, new Vector2(200, 30)).transform, "");
 		Ui("ScoreFlash", canvas.transform, new Vector2(100, 40));
 		foreach (string bar in new[] { "RapidBar", "SlowBar", "ScatterBar", "SpecialBar" }) Ui(bar, canvas.transform, new Vector2(200, 10));
-		UiButton("ButtonPull", canvas.transform, "Pull");
-		UiButton("ButtonPause", canvas.transform, "Pause");
-		UiButton("ButtonResume", canvas.transform, "Resume");
-		UiButton("ButtonQuit", canvas.transform, "Quit");
-		UiButton("ButtonGyro", canvas.transform, "Gyro").AddComponent<GyroToggle>();
+		GameObject pull = UiButton("ButtonPull", canvas.transform, "Pull");
+		OnClick(pull, () => { pull.SetActive(false); skeet.pullPressed(); });
 		BackButtonBehavior back = canvas.AddComponent<BackButtonBehavior>();
+		OnClick(UiButton("ButtonPause", canvas.transform, "Pause"), back.PauseClick);
+		OnClick(UiButton("ButtonResume", canvas.transform, "Resume"), back.PauseClick);
+		UiButton("ButtonQuit", canvas.transform, "Quit");
+		GameObject gyroButton = UiButton("ButtonGyro", canvas.transform, "Gyro");
+		OnClick(gyroButton, gyroButton.AddComponent<GyroToggle>().GyroClick);
 		back.clickSound = Art<AudioClip>("click");
 		back.customSkin = back.customSkinSmall = back.customSkinTiny = Art<GUISkin>("skin");
 		canvas.AddComponent<AudioSource>();

@@ -79,7 +79,8 @@ public class LevelTests
 		Assert.Equal(2, Gun().bulletLimit);
 		Assert.True(Gun().safety);
 		Assert.True(GameObject.FindWithTag("shell2").GetComponent<Renderer>().enabled);
-		play.Run("wait 0.01", "press Z", "wait 0.5");
+		play.Run("wait 0.01", "click ButtonPull", "wait 0.5");
+		Assert.False(Shows("ButtonPull"));
 		Assert.True(Play.Targets().Single().transform.position.x > 0);
 		Assert.False(Gun().safety);
 		play.Run("press Jump");
@@ -303,7 +304,9 @@ public class LevelTests
 	[Fact]
 	public void J16_Bombs()
 	{
-		var play = new Play().Level("Arcade").Run("wait 3", "press Z", "call ShootingCamera launchBomb", "wait 0.3");
+		var play = new Play().Level("Arcade").Run("wait 3", "press Z");
+		Launcher().launchBomb();
+		play.Run("wait 0.3");
 		Gun().pelletSpread = 0.5f;
 		Shotgun.gunOffsetAngle = 0;
 		GameObject bomb = GameObject.Find("Bomb(Clone)");
@@ -342,7 +345,8 @@ public class LevelTests
 		play.Run("press Z");
 		for (int i = 0; i < 5; i++)
 		{
-			play.Run("call ShootingCamera launchBomb", "wait 0.3");
+			launcher.launchBomb();
+			play.Run("wait 0.3");
 			Shoot(play, Engine.Scene().Last(g => g.tag == "Bomb"));
 		}
 		Assert.True(Play.Logged("Plugin ReportProgress null"));
@@ -405,8 +409,7 @@ public class LevelTests
 		Assert.Equal(1, Play.Count("Sound shotgunFire"));
 		play.Run("touch began 300 220", "touch ended 300 220");
 		Assert.Equal(1, Play.Count("Sound shotgunFire"));
-		Input.touches = new[] { new Touch { phase = TouchPhase.Stationary, position = new Vector2(900, 300) }, new Touch { phase = TouchPhase.Began, position = new Vector2(700, 300) } };
-		play.Run("wait 0.03");
+		play.Run("touch stationary 900 300 began 700 300");
 		Assert.Equal(2, Play.Count("Sound shotgunFire"));
 	}
 
@@ -418,11 +421,11 @@ public class LevelTests
 		Quaternion start = cam.rotation;
 		play.Run("gyro 0 0.2588 0 0.9659");
 		Assert.Equal(30f, Quaternion.Angle(start, cam.rotation), 0);
-		play.Run("call InGameCanvas PauseClick", "wait 0.1", "call ButtonGyro GyroClick", "wait 0.1");
+		play.Run("click ButtonPause", "wait 0.1", "click ButtonGyro", "wait 0.1");
 		Assert.Equal("Gyro Off", Play.Find("ButtonGyro").GetComponentInChildren<Text>().text);
 		Assert.Equal(0, PlayerPrefs.GetInt("GyroSetting", 1));
 		Assert.False(GyroCam.gyroBool);
-		play.Run("call ButtonGyro GyroClick");
+		play.Run("click ButtonGyro");
 		Assert.Equal("Gyro On", Play.Find("ButtonGyro").GetComponentInChildren<Text>().text);
 		Assert.Equal(1, PlayerPrefs.GetInt("GyroSetting", 0));
 	}
@@ -430,26 +433,30 @@ public class LevelTests
 	[Fact]
 	public void J19_Pause()
 	{
-		var play = new Play().Level().Run("wait 1", "call InGameCanvas PauseClick", "wait 0.1");
+		var play = new Play().Level().Run("wait 1", "click ButtonPause", "wait 0.1");
 		Assert.True(GameSettings.paused);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shows("ButtonResume") && Shows("ButtonQuit"));
 		Assert.False(Shows("ButtonPause") || Shows("ButtonGyro"));
-		play.Run("call InGameCanvas PauseClick", "wait 0.1");
+		play.Run("click ButtonResume", "wait 0.1");
 		Assert.False(GameSettings.paused);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Shows("ButtonPause"));
 		Assert.False(Shows("ButtonResume"));
-		Play.Find("Settings").SendMessage("OnApplicationPause", true);
+		play.Run("app pause");
 		Assert.True(GameSettings.paused);
+		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shows("ButtonQuit"));
+		play.Run("app resume");
+		Assert.False(GameSettings.paused);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
 	public void J19_The_menu_unpauses_on_entry()
 	{
 		var play = new Play().Run("wait 0.1");
-		Play.Find("Settings").SendMessage("OnApplicationPause", true);
+		play.Run("app pause");
 		Assert.Equal(0f, Time.timeScale);
 		play.Run("wait 0.1");
 		Assert.False(GameSettings.paused);

@@ -9,6 +9,7 @@ public class MenuTests
 {
 	static readonly Color highlight = new Color(0.784f, 1f, 0.588f, 1f);
 	static float Yaw() => Camera.main.transform.eulerAngles.y;
+	static MenuBehaviour Menu() => Play.Get<MenuBehaviour>("Main Camera");
 
 	[Fact]
 	public void J01_ChooseAndStartALevel()
@@ -47,7 +48,8 @@ public class MenuTests
 		Assert.Equal(0, Engine.loadedLevel);
 		Assert.Equal("Location 2 is locked in Tour Easy", Play.Find("UnlockLocation").GetComponentInChildren<Text>().text);
 		Assert.True(Play.Get<Renderer>("lock2").enabled);
-		play.Run("call Main Camera unlockAllLevels", "call Main Camera UpdateUnlock");
+		Menu().unlockAllLevels();
+		Menu().UpdateUnlock();
 		Assert.False(Play.Get<Renderer>("lock2").enabled);
 		play.Run("click local_tourny_plane", "wait 0.1");
 		Assert.Equal(2, Engine.loadedLevel);
@@ -60,14 +62,14 @@ public class MenuTests
 		play.Run("wait 0.2");
 		Assert.False(bh.isLocked(1, 1, 0));
 		Assert.True(bh.isLocked(1, 0, 0));
-		play.Run("call Main Camera setProLocks");
+		Menu().setProLocks();
 		Assert.Equal(8, PlayerPrefs.GetInt("Skill Hard Location Unlocked"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Tour Medium Location Unlocked"));
 		Assert.False(bh.isLocked(4, 0, 1));
 		Assert.True(bh.isLocked(5, 0, 1));
-		play.Run("call Main Camera resetLiteLocks");
+		Menu().resetLiteLocks();
 		Assert.Equal(4, PlayerPrefs.GetInt("Skill Hard Location Unlocked"));
-		play.Run("call Main Camera resetLocks");
+		Menu().resetLocks();
 		Assert.True(bh.isLocked(1, 2, 2));
 		play.Level("Skill", "Medium", "local_tourny_plane");
 		Assert.Equal("Location 2 is locked in Skill Medium", Play.Find("UnlockLocation").GetComponentInChildren<Text>().text);
@@ -136,11 +138,11 @@ public class MenuTests
 		var play = new Play();
 		play.Run("wait 0.5", "click txt_Trophy", "wait 3", "click GunsButton", "click Gun1", "wait 0.1");
 		Assert.Equal("Buy for: $5,000", Play.Find("TrophyBuy").GetComponentInChildren<Text>().text);
-		play.Run("call Main Camera BuyGun");
+		play.Run("click TrophyBuy");
 		Assert.Equal(5000, PlayerPrefs.GetInt("gameMoney"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Beretta 686 owned"));
 		Assert.Equal("Pick Me", Play.Find("GunSelector").GetComponentInChildren<Text>().text);
-		play.Run("call SelectGun1 SelectGun", "wait 2", "click Gun1", "wait 3", "press Escape", "wait 3");
+		play.Run("click SelectGun1", "wait 2", "click Gun1", "wait 3", "press Escape", "wait 3");
 		Assert.Equal("Beretta 686", PlayerPrefs.GetString("Selected Gun", ""));
 		play.Level();
 		Assert.True(Play.Logged("Found Beretta 686"));
@@ -152,7 +154,7 @@ public class MenuTests
 	public void J05_A_gun_is_not_bought_without_the_money_and_ownership_is_read_back()
 	{
 		var play = new Play("Beretta 686 owned=1");
-		play.Run("wait 0.5", "click txt_Trophy", "wait 3", "click GunsButton", "click Gun2", "wait 0.1", "call Main Camera BuyGun");
+		play.Run("wait 0.5", "click txt_Trophy", "wait 3", "click GunsButton", "click Gun2", "wait 0.1", "click TrophyBuy");
 		Assert.Equal(10000, PlayerPrefs.GetInt("gameMoney"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Benelli Super Black Eagle owned"));
 		Assert.NotNull(Play.Find("TrophyBuy"));
@@ -183,7 +185,7 @@ public class MenuTests
 		Assert.Equal("Collected: 0", uniques.Find("Unique0").GetComponent<TrophyDetails>().trophyDetails);
 		Assert.Equal("phantom", uniques.Find("Unique0/Body").GetComponent<Renderer>().sharedMaterial.name);
 		Assert.NotEqual("phantom", uniques.Find("Unique1/Body").GetComponent<Renderer>().sharedMaterial.name);
-		play.Run("call TrophyRoom RemoveUniques");
+		Play.Get<trophyCase>("TrophyRoom").RemoveUniques();
 		Assert.Equal(0, PlayerPrefs.GetInt("Unique1", -1));
 	}
 
@@ -198,13 +200,15 @@ public class MenuTests
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"Medium\""));
 		Assert.Equal("$10,000", Play.Get<Text>("GameMoney").text);
 		Assert.Null(Play.Find("ButtonPro"));
-		play.Run("call Main Camera GoProEnable", "call ButtonPro GoPro");
+		Menu().GoProEnable();
+		play.Run("click ButtonPro");
 		Assert.True(Play.Logged("OpenURL https://play.google.com/store/apps/details?id=ca.telleren.clayhunter2"));
-		play.Run("call Main Camera TVSetActive");
+		Menu().TVSetActive();
 		Assert.Null(Play.Get<EventSystem>("EventSystem").currentSelectedGameObject);
-		play.Run("axis Vertical 1", "call Main Camera GoProEnable");
+		play.Run("axis Vertical 1");
+		Menu().GoProEnable();
 		Assert.Equal(Play.Find("ButtonNow"), Play.Get<EventSystem>("EventSystem").currentSelectedGameObject);
-		play.Run("call Main Camera TVSetActive");
+		Menu().TVSetActive();
 		Assert.Equal(Play.Find("Button_500000"), Play.Get<EventSystem>("EventSystem").currentSelectedGameObject);
 	}
 
@@ -213,7 +217,7 @@ public class MenuTests
 	{
 		var play = new Play().Run("wait 0.1");
 		StaticVars.liteMode = false;
-		play.Run("call Main Camera GoProEnable");
+		Menu().GoProEnable();
 		Assert.Null(Play.Find("ButtonPro"));
 	}
 
@@ -223,7 +227,10 @@ public class MenuTests
 		var play = new Play("SkeetsHit=25");
 		Assert.Equal(10250, PlayerPrefs.GetInt("gameMoney"));
 		Assert.NotNull(Play.Find("ButtonRemoveAds"));
-		play.Run("call Settings PurchasedGameMoney 500", "call Settings ShowInterstitialAd", "call Settings PurchasedRemoveAds");
+		// The store's callbacks, as a paid purchase would run them.
+		Play.Get<GameSettings>("Settings").PurchasedGameMoney(500);
+		Play.Get<GameCenter>("Settings").ShowInterstitialAd();
+		Play.Get<GameSettings>("Settings").PurchasedRemoveAds();
 		Assert.Equal(10750, PlayerPrefs.GetInt("gameMoney"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowAds", 1));
 		Assert.True(Play.Logged("Plugin HideInventoryBanner2"));
