@@ -11,7 +11,7 @@ public class Host
 {
 	public TextWriter output = Console.Out;
 
-	public Host(string prefsFile, string user, bool gyro, int seed)
+	public Host(string prefsFile, string user, bool gyro, int seed, string leaderboardFile = null)
 	{
 		// The device's culture: money shows in dollars.
 		CultureInfo.CurrentCulture = new CultureInfo("en-US");
@@ -22,7 +22,7 @@ public class Host
 		SystemInfo.supportsGyroscope = gyro;
 		UnityEngine.Random.InitState(seed);
 		WWW.services.Clear();
-		WWW.services["www.scoreoid.com"] = new LeaderboardService().Handle;
+		WWW.services["www.scoreoid.com"] = new LeaderboardService(leaderboardFile).Handle;
 		Engine.LoadLevel(0);
 	}
 

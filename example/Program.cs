@@ -1,4 +1,4 @@
-// Starts the host: options --prefs FILE, --user NAME, --gyro, --seed N; commands on standard input.
+// Starts the host: options --prefs FILE, --user NAME, --gyro, --seed N, --leaderboard FILE; commands on standard input.
 using System;
 using UnityEngine;
 
@@ -6,7 +6,7 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		string prefs = null, user = null;
+		string prefs = null, user = null, leaderboard = null;
 		bool gyro = false;
 		int seed = 1;
 		for (int i = 0; i < args.Length; i++)
@@ -17,10 +17,11 @@ public static class Program
 				case "--user": user = args[++i]; break;
 				case "--gyro": gyro = true; break;
 				case "--seed": seed = int.Parse(args[++i]); break;
+				case "--leaderboard": leaderboard = args[++i]; break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}
-		var host = new Host(prefs, user, gyro, seed);
+		var host = new Host(prefs, user, gyro, seed, leaderboard);
 		string line;
 		while ((line = Console.ReadLine()) != null && host.Run(line)) { }
 		// The engine saves PlayerPrefs when the application quits.

@@ -13,7 +13,7 @@ public class Play
 	public StringWriter output = new StringWriter();
 	public string prefsFile = Path.GetTempFileName();
 
-	public Play(string prefs = "", string user = null, bool gyro = false, int seed = 1)
+	public Play(string prefs = "", string user = null, bool gyro = false, int seed = 1, string leaderboard = null)
 	{
 		CultureInfo.CurrentCulture = new CultureInfo("en-US");
 		StaticVars.isTouchScreen = StaticVars.showAds = StaticVars.liteMode = true;
@@ -24,7 +24,7 @@ public class Play
 		File.WriteAllLines(prefsFile, prefs.Split(';', System.StringSplitOptions.RemoveEmptyEntries)
 			.Select(p => p.Split('=')).Select(p => p[0] + (int.TryParse(p[1], out _) ? "\tint\t" : "\tstring\t") + p[1]));
 		Engine.echo = false;
-		host = new Host(prefsFile, user, gyro, seed) { output = output };
+		host = new Host(prefsFile, user, gyro, seed, leaderboard) { output = output };
 	}
 
 	public Play Run(params string[] lines)

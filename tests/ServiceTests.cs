@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityScript.Lang;
@@ -68,6 +69,23 @@ public class ServiceTests
 
 	[Fact]
 	public void J22_OnlineLeaderboard()
+	{
+		string board = Path.GetTempFileName();
+		File.Delete(board);
+		var play = new Play(user: "bob", leaderboard: board).Level("Arcade", "Hard").Run("wait 3", "press Z", "wait 0.25");
+		Play.Get<Shotgun>("ShootingCamera").pelletSpread = 0.5f;
+		Shotgun.gunOffsetAngle = 0;
+		Play.AimAt(Play.Targets().Single());
+		play.Run("press Jump", "wait 0.3");
+		Play.AimAt(Play.Targets().OrderBy(t => t.transform.position.x).Last());
+		play.Run("press Jump");
+		Assert.Contains("Skill Shot! Speed:", Play.Shown());
+		play = new Play(user: "bob", leaderboard: board).Run("wait 0.5", "click leaderboard_plane", "wait 0.3");
+		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"bob\" (x:25,"));
+	}
+
+	[Fact]
+	public void J22_Players_passwords_achievements_and_the_window_around_the_player()
 	{
 		var play = new Play(user: "bob").Run("wait 0.1");
 		Scoreoid scoreoid = Play.Get<Scoreoid>("Settings");
