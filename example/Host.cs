@@ -84,7 +84,6 @@ public class Host
 				// One PHASE X Y group a finger.
 				Input.touches = Enumerable.Range(0, (w.Length - 1) / 3).Select(i => new Touch
 				{
-					fingerId = i,
 					phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[1 + 3 * i], true),
 					position = new Vector2(Number(w[2 + 3 * i]), Number(w[3 + 3 * i]))
 				}).ToArray();

@@ -1,6 +1,6 @@
 // Stand-in for the platform's sign-in and leaderboard service (UnityEngine.Social): the local
-// user signs in with the name the host gives, or fails with none; reports are recorded and
-// answered with success; LoadScores hands back the scores recorded for a board.
+// user signs in with the name the host gives, or fails with none; score reports are recorded,
+// every report is answered with success; LoadScores hands back the scores recorded for a board.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,14 +12,9 @@ namespace UnityEngine.SocialPlatforms
 	{
 		string leaderboardID { get; }
 		long value { get; }
-		string userID { get; }
 	}
 
-	public interface IAchievement
-	{
-		string id { get; }
-		double percentCompleted { get; }
-	}
+	public interface IAchievement { }
 
 	public interface ILocalUser
 	{
@@ -38,7 +33,6 @@ namespace UnityEngine
 		{
 			public string leaderboardID { get; set; }
 			public long value { get; set; }
-			public string userID { get; set; }
 		}
 
 		class LocalUser : ILocalUser
@@ -58,18 +52,13 @@ namespace UnityEngine
 		public static string signInName;
 		public static ILocalUser localUser = new LocalUser();
 		public static List<IScore> scores = new List<IScore>();
-		public static Dictionary<string, double> progress = new Dictionary<string, double>();
 
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
-			scores.Add(new Score { leaderboardID = board, value = score, userID = localUser.id });
+			scores.Add(new Score { leaderboardID = board, value = score });
 			callback(true);
 		}
-		public static void ReportProgress(string achievementID, double percent, Action<bool> callback)
-		{
-			progress[achievementID] = percent;
-			callback(true);
-		}
+		public static void ReportProgress(string achievementID, double percent, Action<bool> callback) => callback(true);
 		public static void LoadScores(string board, Action<IScore[]> callback) =>
 			callback(scores.Where(s => s.leaderboardID == board).ToArray());
 	}
