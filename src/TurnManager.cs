@@ -80,6 +80,8 @@ public class TurnManager : MonoBehaviour
 			skillWaves += 2;
 			new MessagePullReady(7, skillWaves);
 		}
+		// SkeetShot takes a pull only after its next Update has seen the pull ready.
+		yield return null;
 		pullButton.SetActive(true);
 	}
 }

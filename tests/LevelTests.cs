@@ -79,7 +79,7 @@ public class LevelTests
 		Assert.Equal(2, Gun().bulletLimit);
 		Assert.True(Gun().safety);
 		Assert.True(GameObject.FindWithTag("shell2").GetComponent<Renderer>().enabled);
-		play.Run("wait 0.01", "click ButtonPull", "wait 0.5");
+		play.Run("click ButtonPull", "wait 0.5");
 		Assert.False(Shows("ButtonPull"));
 		Assert.True(Play.Targets().Single().transform.position.x > 0);
 		Assert.False(Gun().safety);
