@@ -104,11 +104,11 @@ public class Host
 		return !Engine.quit;
 	}
 
-	/// <summary>The player turns the shooting camera to the nearest target in flight.</summary>
+	/// <summary>The player turns the shooting camera to the nearest target or bomb in flight.</summary>
 	void Aim()
 	{
 		Transform cam = View()?.transform;
-		GameObject target = cam == null ? null : Engine.Scene().Where(g => g.tag == "Target" && g.layer == 8 && g.GetComponent<Rigidbody>())
+		GameObject target = cam == null ? null : Engine.Scene().Where(g => (g.tag == "Target" || g.tag == "Bomb") && g.layer == 8 && g.GetComponent<Rigidbody>())
 			.OrderBy(g => Vector3.Distance(g.transform.position, cam.position)).FirstOrDefault();
 		if (target == null) { output.WriteLine("no target in flight"); return; }
 		cam.rotation = Quaternion.LookRotation(target.transform.position - cam.position);

@@ -406,6 +406,7 @@ public static class Scenes
 		foreach (string bar in new[] { "RapidBar", "SlowBar", "ScatterBar", "SpecialBar" }) Ui(bar, canvas.transform, new Vector2(200, 10));
 		GameObject pull = UiButton("ButtonPull", canvas.transform, "Pull");
 		OnClick(pull, () => { pull.SetActive(false); skeet.pullPressed(); });
+		OnClick(UiButton("ButtonBomb", canvas.transform, "Bomb"), skeet.launchBomb);
 		BackButtonBehavior back = canvas.AddComponent<BackButtonBehavior>();
 		OnClick(UiButton("ButtonPause", canvas.transform, "Pause"), back.PauseClick);
 		OnClick(UiButton("ButtonResume", canvas.transform, "Resume"), back.PauseClick);

@@ -304,9 +304,7 @@ public class LevelTests
 	[Fact]
 	public void J16_Bombs()
 	{
-		var play = new Play().Level("Arcade").Run("wait 3", "press Z");
-		Launcher().launchBomb();
-		play.Run("wait 0.3");
+		var play = new Play().Level("Arcade").Run("wait 3", "press Z", "click ButtonBomb", "wait 0.3");
 		Gun().pelletSpread = 0.5f;
 		Shotgun.gunOffsetAngle = 0;
 		GameObject bomb = GameObject.Find("Bomb(Clone)");
@@ -345,8 +343,7 @@ public class LevelTests
 		play.Run("press Z");
 		for (int i = 0; i < 5; i++)
 		{
-			launcher.launchBomb();
-			play.Run("wait 0.3");
+			play.Run("click ButtonBomb", "wait 0.3");
 			Shoot(play, Engine.Scene().Last(g => g.tag == "Bomb"));
 		}
 		Assert.True(Play.Logged("Plugin ReportProgress null"));
