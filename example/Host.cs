@@ -91,7 +91,16 @@ public class Host
 				break;
 			case "app" when w.Length == 2 && (w[1] == "pause" || w[1] == "resume"):
 				// The application goes to the background or back: the engine tells the active scripts.
-				foreach (GameObject go in Engine.Scene().ToList()) go.SendMessage("OnApplicationPause", w[1] == "pause", SendMessageOptions.DontRequireReceiver);
+				Tell("OnApplicationPause", w[1] == "pause");
+				break;
+			case "platform" when w.Length == 2 && w[1] == "GoProEnable":
+				// The platform tells the lite edition's menu to offer the full edition.
+				Tell(w[1], null);
+				Frame();
+				break;
+			case "platform":
+				// The store's results and the lock presets and resets are never sent: no purchase is paid here.
+				output.WriteLine("the platform sends only GoProEnable here, not " + string.Join(" ", w.Skip(1)));
 				break;
 			case "gyro": Input.gyro.attitude = new Quaternion(Number(w[1]), Number(w[2]), Number(w[3]), Number(w[4])); Frame(); break;
 			case "aim": Aim(); break;
@@ -102,6 +111,12 @@ public class Host
 			default: output.WriteLine("unknown command: " + w[0]); break;
 		}
 		return !Engine.quit;
+	}
+
+	/// <summary>Sends a message to every active object, as the engine and the platform do; none needs a receiver.</summary>
+	static void Tell(string method, object value)
+	{
+		foreach (GameObject go in Engine.Scene().ToList()) go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>The player turns the shooting camera to the nearest target or bomb in flight.</summary>

@@ -200,8 +200,7 @@ public class MenuTests
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"Medium\""));
 		Assert.Equal("$10,000", Play.Get<Text>("GameMoney").text);
 		Assert.Null(Play.Find("ButtonPro"));
-		Menu().GoProEnable();
-		play.Run("click ButtonPro");
+		play.Run("platform GoProEnable", "click ButtonPro");
 		Assert.True(Play.Logged("OpenURL https://play.google.com/store/apps/details?id=ca.telleren.clayhunter2"));
 		Menu().TVSetActive();
 		Assert.Null(Play.Get<EventSystem>("EventSystem").currentSelectedGameObject);
