@@ -122,17 +122,13 @@ public static class Scenes
 		OnClick(pro, goPro.GoPro);
 		OnClick(UiButton("ButtonNow", pro.transform, "Now"), goPro.GoPro);
 
-		// Main face (yaw 0): modes, and the other sign beside it.
+		// Main face (yaw 0): modes.
 		GameObject sign = menu.Sign = Face("Sign", 0);
 		Label("txt_GoPro", sign.transform, new Vector3(0, 1.5f, 0), "Skill", "gameMode4");
 		Label("txt_Speed_Skeet", sign.transform, new Vector3(0, 0.5f, 0), "Arcade", "gameMode2");
 		Label("txt_Tour", sign.transform, new Vector3(0, -0.5f, 0), "Tour", "gameMode1");
 		Label("txt_Trophy", sign.transform, new Vector3(0, -1.5f, 0), "Trophies", "gameMode3");
 		Obj("Sign_board_pro", sign.transform, new Vector3(0, 0, 0.3f)).AddComponent<MeshRenderer>();
-		GameObject other = menu.Sign4 = Obj("Sign4", sign.transform, new Vector3(4.5f, 0, 0));
-		Solid("achievements_plane", other.transform, new Vector3(0, 1, 0), new Vector3(2, 0.8f, 0.2f), "achievements");
-		Solid("like_plane", other.transform, new Vector3(0, 0, 0), new Vector3(2, 0.8f, 0.2f), "like");
-		Solid("leaderboard_plane", other.transform, new Vector3(0, -1, 0), new Vector3(2, 0.8f, 0.2f), "leaderboard");
 		GameObject[] loading = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
@@ -167,9 +163,14 @@ public static class Scenes
 		}
 		Solid("Back", sign3.transform, new Vector3(-3.5f, -2, 0), Vector3.one, "Back");
 
-		// Trophy room (yaw -115): trophies, unique items and guns, with their set buttons.
+		// Trophy room (yaw -115): the other sign, which the controller walks on this face and whose right
+		// back button closes the leaderboard; trophies, unique items and guns, with their set buttons.
 		GameObject room = Face("TrophyRoom", -115);
 		Solid("Back", room.transform, new Vector3(4, -2.5f, 0), Vector3.one, "Back");
+		GameObject other = menu.Sign4 = Obj("Sign4", room.transform, new Vector3(-5.5f, -1, 0));
+		Solid("achievements_plane", other.transform, new Vector3(0, 1, 0), new Vector3(2, 0.8f, 0.2f), "achievements");
+		Solid("like_plane", other.transform, new Vector3(0, 0, 0), new Vector3(2, 0.8f, 0.2f), "like");
+		Solid("leaderboard_plane", other.transform, new Vector3(0, -1, 0), new Vector3(2, 0.8f, 0.2f), "leaderboard");
 		Label("TrophiesButton", room.transform, new Vector3(-3, 2.5f, 0), "Trophies", "trophies");
 		menu.uniquesButton = Label("UniquesButton", room.transform, new Vector3(0, 2.5f, 0), "Uniques", "uniques");
 		menu.gunsButton = Label("GunsButton", room.transform, new Vector3(3, 2.5f, 0), "Guns", "guns");

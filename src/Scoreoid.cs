@@ -111,10 +111,11 @@ public class Scoreoid : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        // EnableMenu runs on every GUI event, not just once.
-        EnableMenu();
+        // The menu stays disabled while the leaderboard shows; otherwise every GUI event enables it.
         if (showLeaderBoard)
             DrawScores();
+        else
+            EnableMenu();
     }
 
     public virtual IEnumerator CheckPlayer(string name, string pass)

@@ -193,11 +193,12 @@ public class MenuTests
 	public void J07_OtherMenuAndEditions()
 	{
 		var play = new Play();
-		play.Run("wait 0.5", "click like_plane", "click achievements_plane", "click leaderboard_plane", "wait 0.1");
+		play.Run("wait 0.5", "click txt_Trophy", "wait 3", "click like_plane", "click achievements_plane", "click leaderboard_plane", "wait 0.1");
 		Assert.True(Play.Logged("OpenURL https://www.facebook.com/TelleRenApps"));
 		Assert.True(Play.Logged("Plugin showAchievements"));
 		Assert.True(Play.Logged("Plugin showLeaderBoards"));
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"Medium\""));
+		play.Run("click 1200 360", "wait 0.1");
 		Assert.Equal("$10,000", Play.Get<Text>("GameMoney").text);
 		Assert.Null(Play.Find("ButtonPro"));
 		play.Run("platform GoProEnable", "click ButtonPro");

@@ -80,8 +80,14 @@ public class ServiceTests
 		Play.AimAt(Play.Targets().OrderBy(t => t.transform.position.x).Last());
 		play.Run("press Jump");
 		Assert.Contains("Skill Shot! Speed:", Play.Shown());
-		play = new Play(user: "bob", leaderboard: board).Run("wait 0.5", "click leaderboard_plane", "wait 0.3");
+		play = new Play(user: "bob", leaderboard: board).Run("wait 0.5", "click txt_Trophy", "wait 3", "click leaderboard_plane", "wait 0.3");
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"bob\" (x:25,"));
+		play.Run("click like_plane", "wait 0.1");
+		Assert.False(Play.Logged("OpenURL"));
+		ClickDrawn(play, "button [backRight]");
+		play.Run("wait 0.1");
+		Assert.DoesNotContain(GUI.drawn, d => d.StartsWith("label \"bob\""));
+		Assert.True(Play.Get<MenuBehaviour>("Main Camera").menuEnable);
 	}
 
 	[Fact]
@@ -107,7 +113,7 @@ public class ServiceTests
 		new MessageAchievement("Double Hit", 1);
 		play.Run("wait 0.2");
 		new MessageAchievement("Double Hit", 1);
-		play.Run("wait 0.2", "click leaderboard_plane", "wait 0.3");
+		play.Run("wait 0.2", "click txt_Trophy", "wait 3", "click leaderboard_plane", "wait 0.3");
 		foreach (string column in new[] { "Easy", "Medium", "Hard" }) Assert.Contains(GUI.drawn, d => d.StartsWith("label \"" + column + "\""));
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"70\""));
 		Assert.Contains(GUI.drawn, d => d.StartsWith("label \"bob\""));
@@ -127,7 +133,7 @@ public class ServiceTests
 	[Fact]
 	public void J22_The_achievements_view_opens_without_a_user()
 	{
-		var play = new Play().Run("wait 0.1", "click leaderboard_plane", "wait 0.3");
+		var play = new Play().Run("wait 0.1", "click txt_Trophy", "wait 3", "click leaderboard_plane", "wait 0.3");
 		ClickDrawn(play, "button \"Achievements\"");
 		play.Run("wait 0.1");
 		Assert.Contains(GUI.drawn, d => d.StartsWith("button \"Leaderboards\""));
