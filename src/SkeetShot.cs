@@ -416,8 +416,7 @@ public class SkeetShot : MonoBehaviour
 
 	public virtual void _BlackOutHalfway(MessageBlackOutHalfway msg)
 	{
-		// Marks the round finished so any running burst coroutine stops launching but keeps
-		// running out its waits.
+		// Marks the round finished so any running burst coroutine ends at its next launch.
 		arcadeRoundComplete = true;
 		new MessageSetSpecial(0);
 		SetSpecialPrefab(currentSpecial);
@@ -442,15 +441,15 @@ public class SkeetShot : MonoBehaviour
 					for (j = 0; j < numSkeetsInBurst; ++j)
 					{
 						// arcadeRoundComplete is checked before each launch because the loop
-						// cannot be stopped from outside once started.
-						if (!arcadeRoundComplete)
-							launchSkeet(1, j * msg.delay * specialDelay);
+						// cannot be stopped from outside once started; a finished round ends it.
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(1, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 					for (j = 0; j < numSkeetsInBurst; ++j)
 					{
-						if (!arcadeRoundComplete)
-							launchSkeet(2, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(2, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 					yield return new WaitForSeconds(msg.delay * specialDelay * 0.5f);
@@ -461,11 +460,11 @@ public class SkeetShot : MonoBehaviour
 				{
 					for (j = 0; j < numSkeetsInBurst; ++j)
 					{
-						if (!arcadeRoundComplete)
-							launchSkeet(1, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(1, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
-						if (!arcadeRoundComplete)
-							launchSkeet(2, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(2, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 				}
@@ -475,21 +474,21 @@ public class SkeetShot : MonoBehaviour
 				{
 					for (j = 0; j < numSkeetsInBurst; ++j)
 					{
-						if (!arcadeRoundComplete)
-							launchSkeet(1, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(1, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(0.25f * msg.delay * specialDelay);
-						if (!arcadeRoundComplete)
-							launchSkeet(2, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(2, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 					yield return new WaitForSeconds(0.3f * msg.delay * specialDelay);
 					for (j = 0; j < numSkeetsInBurst; ++j)
 					{
-						if (!arcadeRoundComplete)
-							launchSkeet(2, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(2, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(0.25f * msg.delay * specialDelay);
-						if (!arcadeRoundComplete)
-							launchSkeet(1, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(1, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 				}
@@ -501,11 +500,11 @@ public class SkeetShot : MonoBehaviour
 					// none.
 					for (j = 0; j < msg.waves / 2; ++j)
 					{
-						if (!arcadeRoundComplete)
-							launchSkeet(1, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(1, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
-						if (!arcadeRoundComplete)
-							launchSkeet(2, j * msg.delay * specialDelay);
+						if (arcadeRoundComplete) yield break;
+						launchSkeet(2, j * msg.delay * specialDelay);
 						yield return new WaitForSeconds(msg.delay * specialDelay);
 					}
 				}

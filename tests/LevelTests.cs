@@ -109,7 +109,8 @@ public class LevelTests
 	public void J11_ArcadeRound()
 	{
 		var play = new Play(seed: 4).Level("Arcade").Run("wait 3", "press Z", "wait 3.2");
-		Assert.True(Play.Count("Sound pull") >= 2);
+		int firstRound = Play.Count("Sound pull");
+		Assert.True(firstRound >= 2);
 		new MessageSetNextSpecial(5);
 		GameObject rapid = Special(play, 5);
 		Assert.Equal(new Color(0.1f, 0.8f, 0.1f, 1), rapid.GetComponentInChildren<Renderer>().material.color);
@@ -124,6 +125,11 @@ public class LevelTests
 		int launched = Play.Count("Sound pull");
 		play.Run("wait 4");
 		Assert.Equal(launched, Play.Count("Sound pull"));
+		new MessagePullReady(4);
+		play.Run("wait 0.1");
+		Launcher().pullPressed();
+		play.Run("wait 3.2");
+		Assert.Equal(launched + firstRound, Play.Count("Sound pull"));
 	}
 
 	[Theory]
