@@ -401,6 +401,10 @@ public class SkeetShot : MonoBehaviour
 			// pull until _PullReady sets it back to 0.
 			pullCounter += 1;
 			inactiveCounter = inactiveWaitTime;
+			// The idle flash may have left the button hidden; it shows fully again until the next idle.
+			Color shown = skeetLaunchButton.GetComponent<Image>().color;
+			shown.a = 1.0f;
+			skeetLaunchButton.GetComponent<Image>().color = shown;
 		}
 	}
 

@@ -103,6 +103,9 @@ public class LevelTests
 		var alphas = Enumerable.Range(0, 12).Select(i => { play.Run("wait 0.05"); return Play.Get<Image>("ButtonPull").color.a; }).ToList();
 		Assert.Contains(0f, alphas);
 		Assert.Contains(1f, alphas);
+		while (Play.Get<Image>("ButtonPull").color.a != 0) play.Run("wait 0.03");
+		play.Run("press Z", "wait 6");
+		Assert.Equal(1f, Play.Get<Image>("ButtonPull").color.a);
 	}
 
 	[Fact]
