@@ -65,9 +65,7 @@ public class Score : MonoBehaviour {
 			scoreText.SetActive(true);
 			scoreText2.SetActive(false);
 			arcade = true;
-			if (msg.gameMode == 2) {
-				skill = true;
-			}
+			skill = msg.gameMode == 2;
 		} else {
 			streakText.SetActive(false);
 			scoreText.SetActive(false);

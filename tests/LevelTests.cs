@@ -270,6 +270,8 @@ public class LevelTests
 		Assert.Equal(6, Play.Count("Plugin ReportProgress CgkIl4emwLYdEAIQ"));
 		Assert.Equal(2, Play.Count("Plugin ReportProgress CgkIl4emwLYdEAIQFg"));
 		play = new Play().Level("Arcade").Run("wait 0.5");
+		new MessageGameMode(2);
+		new MessageGameMode(1);
 		for (int i = 0; i < 16; i++) new MessageSkeetsHit(1);
 		Assert.True(Play.Logged("Plugin ReportProgress CgkIl4emwLYdEAIQGw"));
 		Assert.Equal("X5", Play.Find("ScoreStreak").GetComponentInChildren<Text>().text);
