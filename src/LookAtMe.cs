@@ -3,14 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class LookAtMe : MonoBehaviour {
 
-    public int delay;
+    public float delay;
 	Transform target;
 
 	public void Update ()
     {
-        // Truncating to int drops the fraction of a second, so the value only reaches zero if it
-        // started at zero or below.
-        delay = (int)(delay - Time.deltaTime);		
+        // Counts down in seconds.
+        delay = delay - Time.deltaTime;		
 		if (delay <= 0) {			
 			target = transform;			
 

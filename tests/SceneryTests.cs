@@ -19,6 +19,12 @@ public class SceneryTests
 		Assert.True(Play.Logged("Animator Intro plays IntroAnimation"));
 		Assert.Contains(Play.Get<ParticleSystem>("Firework").startColor, new[] { Color.red, Color.green, Color.blue });
 		Assert.Contains("text \"Skeet Hits: 0\" (x:420, y:20, width:350, height:150)", GUI.drawn);
+		flag.GetComponent<LookAtMe>().delay = 2;
+		crowd.rotation = Quaternion.identity;
+		play.Run("wait 1");
+		Assert.Equal(Quaternion.identity, crowd.rotation);
+		play.Run("wait 2.5");
+		Assert.True(Quaternion.Angle(Quaternion.LookRotation(flag.position), crowd.rotation) < 1);
 	}
 
 	[Fact]
