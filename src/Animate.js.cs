@@ -18,8 +18,9 @@ public class Animate : MonoBehaviour
 	public virtual void Update()
 	{
 		animationTime -= Time.deltaTime;
-		if (animationTime <= 0) return;
-		((Component)this).transform.position = ((Component)this).transform.position + (incDir * Time.deltaTime);
+		// The frame that runs past the end moves only the time that was left.
+		if (animationTime <= -Time.deltaTime) return;
+		((Component)this).transform.position = ((Component)this).transform.position + (incDir * (Time.deltaTime + Mathf.Min(animationTime, 0)));
 	}
 
 	public virtual void Main()

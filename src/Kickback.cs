@@ -34,7 +34,8 @@ public class Kickback : MonoBehaviour {
 		
 		retRatio = jerkAnim;
 		retRatio /= retAnim;
-        ejectionStartRot = shellEject.rotation;
+        // Relative to the gun, as _KickBack composes it with the gun's rotation at that time.
+        ejectionStartRot = Quaternion.Inverse(transform.rotation) * shellEject.rotation;
         // Unparented so the shell flies free and is not carried along by the gun's motion.
         shellEject.parent = null;
         shellEject.gameObject.SetActive(false);

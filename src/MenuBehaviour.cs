@@ -620,21 +620,21 @@ public class MenuBehaviour : MonoBehaviour {
 									break;
 								
 								case 1:
-									Sign4.transform.Find("achievements_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 255, 0.588f, 1);
+									Sign4.transform.Find("achievements_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 1f, 0.588f, 1);
 									Sign4.transform.Find("like_plane").GetComponent<Renderer>().material.color = Color.white;
 									Sign4.transform.Find("leaderboard_plane").GetComponent<Renderer>().material.color = Color.white;
 									break;
 								
 								case 2: 
 									Sign4.transform.Find("achievements_plane").GetComponent<Renderer>().material.color = Color.white;
-									Sign4.transform.Find("like_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 255, 0.588f, 1);
+									Sign4.transform.Find("like_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 1f, 0.588f, 1);
 									Sign4.transform.Find("leaderboard_plane").GetComponent<Renderer>().material.color = Color.white;
 									break;
 								
 								case 3: 
 									Sign4.transform.Find("achievements_plane").GetComponent<Renderer>().material.color = Color.white;
 									Sign4.transform.Find("like_plane").GetComponent<Renderer>().material.color = Color.white;
-									Sign4.transform.Find("leaderboard_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 255, 0.588f, 1);
+									Sign4.transform.Find("leaderboard_plane").GetComponent<Renderer>().material.color = new Color (0.784f, 1f, 0.588f, 1);
 									break;
 								default: 
 									break;

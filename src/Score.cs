@@ -157,31 +157,32 @@ public class Score : MonoBehaviour {
 					GetComponent<AudioSource>().PlayOneShot(streakLostSound);
 				}
 				streakText.SetActive(false);
+				streakText.GetComponent<Image>().color = streakColors[0];
 			}
 			if (prevStreak < currentMulti) {
 				new MessageShowText(currentMultiText + " Bonus!", 1, 1);
 				new MessageSetNextSpecial(7);
-				if (currentMulti == 5) {
+				if (prevStreak < 5 && currentMulti >= 5) {
 					new MessageAchievement("5x Streak", 1);
 					GetComponent<AudioSource>().PlayOneShot(streakIncreaseSound);
 					streakText.GetComponent<Image>().color = streakColors[1];
 				}
-				if (currentMulti == 10) {
+				if (prevStreak < 10 && currentMulti >= 10) {
 					new MessageAchievement("10x Streak", 1);
 					GetComponent<AudioSource>().PlayOneShot(streakIncreaseSound);
 					streakText.GetComponent<Image>().color = streakColors[2];
 				}
-				if (currentMulti == 20) {
+				if (prevStreak < 20 && currentMulti >= 20) {
 					new MessageAchievement("20x Streak", 1);
 					GetComponent<AudioSource>().PlayOneShot(streakIncreaseSound);
 					streakText.GetComponent<Image>().color = streakColors[3];
 				}
-				if (currentMulti == 30) {
+				if (prevStreak < 30 && currentMulti >= 30) {
 					new MessageAchievement("30x Streak", 1);
 					GetComponent<AudioSource>().PlayOneShot(streakIncreaseSound);
 					streakText.GetComponent<Image>().color = streakColors[4];
 				}
-				if (currentMulti == 50) {
+				if (prevStreak < 50 && currentMulti >= 50) {
 					new MessageAchievement("50x Streak", 1);
 					GetComponent<AudioSource>().PlayOneShot(streakIncreaseSound);
 					streakText.GetComponent<Image>().color = streakColors[5];

@@ -285,7 +285,7 @@ public class Scoreoid : MonoBehaviour
 			string oldAchievements = (string)achievementHash[username];
 			// The list is read back from the service before appending, so a badge that is already
 			// stored is neither sent again nor announced again.
-			if (!oldAchievements.Contains(newAchievement)) {
+			if (System.Array.IndexOf(oldAchievements.Split(','), newAchievement) < 0) {
 				
 				badgeMsg = newAchievement;
 				badgeTimer = badgeTime;
@@ -573,7 +573,7 @@ public class Scoreoid : MonoBehaviour
 		for(int i = 0; i < badgeList.Length; i++) {
 			var badge = badgeList[i];
 			
-			if (playerAchieve.Contains(badge)) {
+			if (System.Array.IndexOf(playerAchieve.Split(','), badge) >= 0) {
 				rect = new Rect(left, top + (i%numBadgesPerCol) * height, width - nameSize, height);
 				GUI.DrawTexture(rect, achieveTexLg, ScaleMode.StretchToFill);
 			}

@@ -27,6 +27,7 @@ public class SkeetShot : MonoBehaviour
 	public static object uniqueTotal;
 	private int uniqueIndex;
 	private bool uniquePanelRunning;
+	private Coroutine closingUniquePanel;
 	private Transform[] uniqueItems;
 	public AudioClip uniqueHitSound;
 
@@ -914,7 +915,9 @@ public class SkeetShot : MonoBehaviour
 		}
 		// uniquePanelRunning stays true until this coroutine finishes, blocking new collectible
 		// launches meanwhile.
-		StartCoroutine(CloseUniquePanel(uniquePanelTime));
+		// A panel from an earlier hit gives up its close, so this one shows its full time.
+		if (closingUniquePanel != null) StopCoroutine(closingUniquePanel);
+		closingUniquePanel = StartCoroutine(CloseUniquePanel(uniquePanelTime));
 	}
 	public virtual IEnumerator CloseUniquePanel(float waitTime)
 	{
@@ -1036,6 +1039,7 @@ public class SkeetShot : MonoBehaviour
 			rapidTime = 0;
 			rapidMode = false;
 			slowTime = 0;
+			slowTimeMode = false;
 			specialDelay = 1.0f;
 			scatterTime = 0;
 			break;

@@ -191,6 +191,11 @@ namespace UnityEngine
 			Engine.Step(co);
 			return co;
 		}
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.done = true;
+			Engine.coroutines.Remove(routine);
+		}
 	}
 
 	public class WaitForSeconds
