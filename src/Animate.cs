@@ -12,7 +12,7 @@ public class Animate : MonoBehaviour
 	{
 		// Velocity per second: 10 units over 2 s gives 5 units/s. With zero time the step is
 		// non-finite but never applied.
-		incDir = (targetPos - ((Component)this).transform.position) / animationTime;
+		incDir = (targetPos - transform.position) / animationTime;
 	}
 
 	public virtual void Update()
@@ -20,7 +20,7 @@ public class Animate : MonoBehaviour
 		animationTime -= Time.deltaTime;
 		// The frame that runs past the end moves only the time that was left.
 		if (animationTime <= -Time.deltaTime) return;
-		((Component)this).transform.position = ((Component)this).transform.position + (incDir * (Time.deltaTime + Mathf.Min(animationTime, 0)));
+		transform.position = transform.position + (incDir * (Time.deltaTime + Mathf.Min(animationTime, 0)));
 	}
 
 	public virtual void Main()

@@ -10,17 +10,17 @@ public class Bomb : MonoBehaviour
 	private object tempPosition;
 	public virtual void Update()
 	{
-		SphereCollider sphere = ((SphereCollider)((Component)this).gameObject.GetComponent(typeof(SphereCollider)));
+		SphereCollider sphere = gameObject.GetComponent<SphereCollider>();
 		// isTrigger doubles as the detonated flag, which another bomb's trigger sets.
 		if (sphere.isTrigger)
 		{
 			// exploded limits the explosion to one instance.
 			if (!exploded)
 			{
-				Transform exploInstance = ((Transform)(UnityEngine.Object.Instantiate(exploPrefab)));
-				((Component)exploInstance).transform.position = ((Component)this).transform.position;
+				Transform exploInstance = Instantiate(exploPrefab);
+				exploInstance.transform.position = transform.position;
 				exploded = true;
-			};
+			}
 			// Growth is per frame, not per second: a radius of 0.1 grows for seven frames and is
 			// destroyed on the eighth.
 			if (sphere.radius < 0.3f)
@@ -29,37 +29,37 @@ public class Bomb : MonoBehaviour
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
-			};
-		};
+				Destroy(gameObject);
+			}
+		}
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		// Targets must carry SkeetDown; each hit scores one point.
-		if (((Component)other).gameObject.CompareTag("Target"))
+		if (other.gameObject.CompareTag("Target"))
 		{
 			new MessageScorePoints(1);
 			new MessageSkeetDown(0);
-			SkeetDown skeet = ((SkeetDown)(((Component)other).gameObject.GetComponent(typeof(SkeetDown))));
+			SkeetDown skeet = other.gameObject.GetComponent<SkeetDown>();
 			if (skeet.specialFlag > 0)
 			{
 				new MessageSetSpecial(skeet.specialFlag);
 				new MessageSpecialSkeetHit(skeet.specialFlag);
-			};
-			Transform smoke = ((Transform)(UnityEngine.Object.Instantiate(smokePrefab)));
-			((Component)smoke).transform.position = ((Component)other).transform.position;
-			UnityEngine.Object.Destroy(((Component)other).gameObject);
+			}
+			Transform smoke = Instantiate(smokePrefab);
+			smoke.transform.position = other.transform.position;
+			Destroy(other.gameObject);
 		}
 		else
 		{
 			// Chains detonation: the other bomb's Update now grows it and explodes it.
-			if (((Component)other).gameObject.CompareTag("Bomb"))
+			if (other.gameObject.CompareTag("Bomb"))
 			{
-				((Collider)((SphereCollider)(((Component)other).gameObject.GetComponent(typeof(SphereCollider))))).isTrigger = true;
-				((Component)other).gameObject.GetComponent<Renderer>().enabled = false;
+				other.gameObject.GetComponent<SphereCollider>().isTrigger = true;
+				other.gameObject.GetComponent<Renderer>().enabled = false;
 				new MessageSpecialSkeetHit(10);
-			};
-		};
+			}
+		}
 	}
 }

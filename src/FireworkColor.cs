@@ -9,11 +9,11 @@ public class FireworkColor : MonoBehaviour
 	{
 		// The integer Range excludes its max; with an empty array the Length check skips indexing.
 		int selCol = UnityEngine.Random.Range(0,colors.Length);
-		ParticleSystem ps = ((ParticleSystem)(((Component)this).GetComponent<ParticleSystem>()));
+		ParticleSystem ps = GetComponent<ParticleSystem>();
 		if (ps && colors.Length > 0)
 		{
 			ps.startColor = colors[selCol];
-		};
+		}
 	}
 
 	public virtual void Update()

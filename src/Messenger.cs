@@ -30,7 +30,7 @@ public class Messenger : MonoBehaviour
 		else
 		{
 			UnityEngine.Object.Destroy(this.gameObject);
-		};
+		}
 		UnityEngine.Object.DontDestroyOnLoad(this);
 	}
 	public void Listen(string listenerType, GameObject go)
@@ -38,13 +38,13 @@ public class Messenger : MonoBehaviour
 		if (object.ReferenceEquals(this.listeners[listenerType], null))
 		{
 			this.listeners[listenerType] = new ArrayList();
-		};
+		}
 		ArrayList list = (ArrayList)this.listeners[listenerType];
 		// Duplicate registrations are ignored, so each object gets one call per message.
 		if (!list.Contains(go))
 		{
 			list.Add(go);
-		};
+		}
 	}
 	public void Listen(string listenerType, Component component)
 	{
@@ -57,7 +57,7 @@ public class Messenger : MonoBehaviour
 		if (!object.ReferenceEquals(list, null))
 		{
 			list.Remove(go);
-		};
+		}
 	}
 	public void Send(Message msg)
 	{
@@ -80,8 +80,8 @@ public class Messenger : MonoBehaviour
 					// skipped.
 					list.RemoveAt(i);
 					i--;
-				};
+				}
 			}
-		};
+		}
 	}
 }
