@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable()]
 public class Message
@@ -19,7 +17,7 @@ public class Message
 		listenerType = @type;
 		// Drops the 7-character "Message" prefix, so MessageScorePoints calls _ScorePoints on
 		// listeners.
-		functionName = RuntimeServices.op_Addition("_", UnityRuntimeServices.GetTypeOf(this).ToString().Substring(7));
+		functionName = "_" + GetType().ToString().Substring(7);
 		if (send) Send();
 	}
 	protected void Send()

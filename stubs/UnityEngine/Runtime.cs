@@ -7,7 +7,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string left, string right) => left + right;
 		public static int UnboxInt32(object value) => Convert.ToInt32(value);
 		public static long UnboxInt64(object value) => Convert.ToInt64(value);
 	}
@@ -23,7 +22,6 @@ namespace UnityScript.Lang
 
 	public static class UnityRuntimeServices
 	{
-		public static Type GetTypeOf(object value) => value.GetType();
 		public static IEnumerator GetEnumerator(object value) => ((IEnumerable)value).GetEnumerator();
 		/// <summary>Writes a loop variable back into its collection; transforms need nothing written.</summary>
 		public static void Update(IEnumerator enumerator, object value) { }
