@@ -6,10 +6,10 @@ using System;
 [Serializable()]
 public class MessageSkeetDown : Message
 {
-	public int specialFlag2;
-	public MessageSkeetDown(int specialFlag2) : base("skeetDown", false)
+	public int missed;
+	public MessageSkeetDown(int missed) : base("skeetDown", false)
 	{
-		this.specialFlag2 = specialFlag2;
+		this.missed = missed;
 		Send();
 	}
 }
