@@ -57,7 +57,7 @@ public class Kickback : MonoBehaviour {
         else if (anim > jerkAnim && anim <= (jerkAnim + retAnim))
         {
         	
-            transform.position -=  transform.TransformDirection(jerkVec)*(float)jerkAnim/(float)retAnim;
+            transform.position -=  transform.TransformDirection(jerkVec)*jerkAnim/retAnim;
             transform.RotateAround(transform.parent.position, Vector3.right, retRatio);
 
             anim++;

@@ -16,7 +16,7 @@ public class Proj : MonoBehaviour {
 	float scale;
 	Rect targetRect;
 	Vector2 pivot;
-	object matrixBack;
+	Matrix4x4 matrixBack;
 	public virtual void Start() {
 		screenWidth = Screen.width;
 		screenHeight = Screen.height;
@@ -53,7 +53,7 @@ public class Proj : MonoBehaviour {
 				GUIUtility.RotateAroundPivot(270, pivot);
 				GUI.DrawTexture(targetRect, tex);
 			}
-			GUI.matrix = (Matrix4x4)matrixBack;
+			GUI.matrix = matrixBack;
 		}
 	}
 

@@ -22,7 +22,7 @@ public class Shot : MonoBehaviour
         if(other.gameObject.CompareTag("Target"))
         {
             new MessageScorePoints(1);
-            SkeetDown skeetDown = (SkeetDown)other.gameObject.GetComponent(typeof(SkeetDown));
+            SkeetDown skeetDown = other.gameObject.GetComponent<SkeetDown>();
 	        // specialFlag 0 means an ordinary target; only positive flags send the special
 	        // message.
 	        if(skeetDown.specialFlag>0)
@@ -33,14 +33,14 @@ public class Shot : MonoBehaviour
             {
                 foreach(Transform iter in other.gameObject.transform)
                 {
-                    fixJoint = (FixedJoint)iter.GetComponent("FixedJoint");
+                    fixJoint = iter.GetComponent<FixedJoint>();
                     // A break force of 1 lets any small impulse snap the joint, so each child
                     // piece comes loose on the next physics step.
                     fixJoint.breakForce = 1;
 
                     // The children's colliders are switched on only at release so they collide as
                     // separate pieces from then on.
-                    boxCol = (BoxCollider)iter.GetComponent("BoxCollider");
+                    boxCol = iter.GetComponent<BoxCollider>();
                     boxCol.enabled = true;
                 }
             }
@@ -53,7 +53,7 @@ public class Shot : MonoBehaviour
     virtual public void emitSmoke(Collider other) {
         // instantiate at position of shttle
 
-        Transform smokeInstance = (Transform) Instantiate(smokePrefab);
+        Transform smokeInstance = Instantiate(smokePrefab);
         smokeInstance.transform.position = other.transform.position;
 
         Destroy(other.gameObject);    
