@@ -64,8 +64,7 @@ public class GameCenter : MonoBehaviour
 	{
 		Debug.Log ("Reporting score " + score + " on leaderboard " + leaderboardID);
 		long myScore = Boo.Lang.Runtime.RuntimeServices.UnboxInt64(score);
-		object myLeaderboardID = leaderboardID;
-		Social.ReportScore(myScore, ((string)(myLeaderboardID)), delegate(bool success) {			Debug.Log(success ? "Reported score successfully" : "Failed to report score");		});
+		Social.ReportScore(myScore, (string)leaderboardID, delegate(bool success) {			Debug.Log(success ? "Reported score successfully" : "Failed to report score");		});
 	}
 	
 	/// <summary>
@@ -73,8 +72,7 @@ public class GameCenter : MonoBehaviour
 	/// </summary>
 	public virtual void LoadScores (object leaderboardID)
 	{
-		object myLeaderboardID = leaderboardID;
-		Social.LoadScores(((string)(myLeaderboardID)), delegate(UnityEngine.SocialPlatforms.IScore[] scores) {			if (scores.Length > 0)			{				Debug.Log ("Got " + scores.Length + " scores");				Debug.Log ("Leaderboard:\n");			}			else			{				Debug.Log ("No scores loaded");			}		});
+		Social.LoadScores((string)leaderboardID, delegate(UnityEngine.SocialPlatforms.IScore[] scores) {			if (scores.Length > 0)			{				Debug.Log ("Got " + scores.Length + " scores");				Debug.Log ("Leaderboard:\n");			}			else			{				Debug.Log ("No scores loaded");			}		});
 	}
 	//This function MUST be called in order to support Messenger
 	//It is how messages are passed
@@ -279,101 +277,99 @@ public class GameCenter : MonoBehaviour
 	/// </summary>
 	public virtual void _Achievement (MessageAchievement msg)
 	{
-		object name = msg.name;
-		string achievementName = ((string)(name));
+		string achievementName = (string)msg.name;
 		string achievementID = null;
-		string _resetName1 = achievementName;
 			
-		if (_resetName1 == "Double Hit")
+		if (achievementName == "Double Hit")
 		{
 			achievementID = "CgkIl4emwLYdEAIQBQ";
 		}
-		else if (_resetName1 == "Triple Hit")
+		else if (achievementName == "Triple Hit")
 		{
 			achievementID = "CgkIl4emwLYdEAIQEw";
 		}
-		else if (_resetName1 == "Quad Hit")
+		else if (achievementName == "Quad Hit")
 		{
 			achievementID = "CgkIl4emwLYdEAIQFA";
 		}
-		else if (_resetName1 == "Quint Hit")
+		else if (achievementName == "Quint Hit")
 		{
 			achievementID = "CgkIl4emwLYdEAIQFQ";
 		}
-		else if (_resetName1 == "Mega Hit")
+		else if (achievementName == "Mega Hit")
 		{
 			achievementID = "CgkIl4emwLYdEAIQFg";
 		}
-		else if (_resetName1 == "5x Streak")
+		else if (achievementName == "5x Streak")
 		{
 			achievementID = "CgkIl4emwLYdEAIQGw";
 		}
-		else if (_resetName1 == "10x Streak")
+		else if (achievementName == "10x Streak")
 		{
 			achievementID = "CgkIl4emwLYdEAIQAQ";
 		}
-		else if (_resetName1 == "20x Streak")
+		else if (achievementName == "20x Streak")
 		{
 			achievementID = "CgkIl4emwLYdEAIQAg";
 		}
-		else if (_resetName1 == "30x Streak")
+		else if (achievementName == "30x Streak")
 		{
 			achievementID = "CgkIl4emwLYdEAIQAw";
 		}
-		else if (_resetName1 == "50x Streak")
+		else if (achievementName == "50x Streak")
 		{
 			achievementID = "CgkIl4emwLYdEAIQBA";
 		}
 		else
 		{
-			if (_resetName1 == "Duck Hunter")
+			if (achievementName == "Duck Hunter")
 			{
 				achievementID = "CgkIl4emwLYdEAIQHw";
 			}
 			else
 			{
-				if (_resetName1 == "Bomberman")
+				if (achievementName == "Bomberman")
 				{
 				}
 				else
 				{
-					if (_resetName1 == "Super Bomberman"){}
+					if (achievementName == "Super Bomberman"){}
 					else
 					{
-						if (_resetName1 == "Perfect Arcade Level")
+						if (achievementName == "Perfect Arcade Level")
 						{
 							achievementID = "CgkIl4emwLYdEAIQGQ";
 						}
-						else if (_resetName1 == "Sureshot Arcade Level")
+						else if (achievementName == "Sureshot Arcade Level")
 						{
 							achievementID = "CgkIl4emwLYdEAIQFw";
 						}
-						else if (_resetName1 == "Perfect Tour Round")
+						else if (achievementName == "Perfect Tour Round")
 						{
 							achievementID = "CgkIl4emwLYdEAIQGg";
 						}
-						else if (_resetName1 == "Perfect Tour Level")
+						else if (achievementName == "Perfect Tour Level")
 						{
 							// This uses the same id as "Perfect Arcade Level".
 							achievementID = "CgkIl4emwLYdEAIQGQ";
 						}
-						else if (_resetName1 == "Easy Gold")
+						else if (achievementName == "Easy Gold")
 						{
 							achievementID = "CgkIl4emwLYdEAIQHA";
 						}
-						else if (_resetName1 == "Medium Gold")
+						else if (achievementName == "Medium Gold")
 						{
 							achievementID = "CgkIl4emwLYdEAIQHQ";
 						}
-						else if (_resetName1 == "Hard Gold")
+						else if (achievementName == "Hard Gold")
 						{
 							achievementID = "CgkIl4emwLYdEAIQHg";
 						}
-						else if (_resetName1 == "Low Arcade Score")
+						else if (achievementName == "Low Arcade Score")
 						{
 							achievementID = "CgkIl4emwLYdEAIQIA";
 						}
-						else if (_resetName1 == "Unique")
+						else if (achievementName == "Unique")
 						{
 							achievementID = "Unique";
 						}

@@ -42,22 +42,22 @@ public class Gameplay : MonoBehaviour
 				case 4:
 				Vector3 angle = new Vector3(0, 24 * (4-position), 0);
 				Quaternion rot = transform.localRotation;
-				Vector3 _resetAngle = rot.eulerAngles = angle;
-				Quaternion _resetRot1 = transform.localRotation = rot;
+				rot.eulerAngles = angle;
+				transform.localRotation = rot;
 				break;
 				case 5:
 				case 6:
 				case 7:
 				Vector3 angle2 = new Vector3(0, -24 * (position-4), 0);
 				Quaternion rot2 = transform.localRotation;
-				Vector3 _resetAngle1 = rot2.eulerAngles = angle2;
-				Quaternion _resetRot2 = transform.localRotation = rot2;
+				rot2.eulerAngles = angle2;
+				transform.localRotation = rot2;
 				break;
 				case 8:
 				Vector3 angle3 = new Vector3(0, 0, 0);
 				Quaternion rot3 = transform.localRotation;
-				Vector3 _resetAngle2 = rot3.eulerAngles = angle3;
-				Quaternion _resetRot3 = transform.localRotation = rot3;
+				rot3.eulerAngles = angle3;
+				transform.localRotation = rot3;
 				transform.position = new Vector3(0, 0, 16.2f);
 				break;
 			}

@@ -100,8 +100,7 @@ public class GyroCam : MonoBehaviour
 		
         
         gyroBool = PlayerPrefs.GetInt("GyroSetting", 1) == 1 ;
-        bool hasGyro = false;
-        hasGyro = SystemInfo.supportsGyroscope;
+        bool hasGyro = SystemInfo.supportsGyroscope;
 
         // Rolls the middle object 180 degrees about Z; the gyro branch sets the same value again.
         camParentParent.transform.eulerAngles = new Vector3(0, 0, 180);

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 public class Score : MonoBehaviour {
 	GameObject scoreText;
@@ -51,7 +50,6 @@ public class Score : MonoBehaviour {
 		scoreFlashRect = flashObj.GetComponent<RectTransform>();
 		flashObj.SetActive(false);
 		streakText.SetActive(false);
-		Text[] streakTexts = streakText.GetComponentsInChildren<Text>();
 		UpdateScoreMoney();
 		UpdateScoreMoney2();
 	}
