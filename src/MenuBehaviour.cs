@@ -66,11 +66,11 @@ public class MenuBehaviour : MonoBehaviour {
 	private EventSystem myEventSystemScript;
 
 	private bool zoomed = false;
-	private object zoomedName;
+	private string zoomedName;
 	private Quaternion camRotBackup;
-	private object camFOVBackup;
+	private float camFOVBackup;
 	private Quaternion zoomRotTarget;
-	private object zoomFOVTarget;
+	private float zoomFOVTarget;
 	private Vector3 trophyRotation = new Vector3(0f, -115f, 0f);
 
 	// Gameobjects for GUI element trophy name, buy, details
@@ -81,7 +81,7 @@ public class MenuBehaviour : MonoBehaviour {
 
 	private TrophyDetails selectedTrophyDetails;
 
-	private object trophyDetailPosition;
+	private Vector3 trophyDetailPosition;
 
 	private bool showModes = true;
 	private bool showLocations = false;
@@ -151,7 +151,7 @@ public class MenuBehaviour : MonoBehaviour {
 		settingsObj.SendMessage("HideSmartBanner", SendMessageOptions.DontRequireReceiver);
 		
 		// Both the zoom target and the backup start at the camera's own field of view, so no zoom
-		// happens until a trophy is picked. They are boxed as object and must stay float values.
+		// happens until a trophy is picked.
 		zoomFOVTarget = GetComponent<Camera>().fieldOfView;
 		camFOVBackup = GetComponent<Camera>().fieldOfView;
 		unlockLocation.SetActive (false);
@@ -803,10 +803,10 @@ public class MenuBehaviour : MonoBehaviour {
 							zoomRotTarget = transform.localRotation;
 							transform.localRotation = camRotBackup;
 							// The field of view is the angle subtended by the trophy's bounds plus
-							// a 5 degree margin. 57.29578 converts radians to degrees. For
+							// a 5 degree margin, converted from radians to degrees. For
 							// example, extents of magnitude 1 at distance 10 give atan2(1,10) ≈
 							// 0.0997 rad, about 5.7 degrees, so the target is about 10.7 degrees.
-							zoomFOVTarget = 5 + Mathf.Atan2(other.bounds.extents.magnitude, camDistOrig) * 57.29578f;
+							zoomFOVTarget = 5 + Mathf.Atan2(other.bounds.extents.magnitude, camDistOrig) * Mathf.Rad2Deg;
 							
 							//show the top right buy button
 							
@@ -826,7 +826,7 @@ public class MenuBehaviour : MonoBehaviour {
 								if (selectedTrophyDetails.owned)
 									trophyDetails.GetComponent<RectTransform>().position = trophyBuy.GetComponent<RectTransform>().position;
 								else
-									trophyDetails.GetComponent<RectTransform>().position = (Vector3) trophyDetailPosition;
+									trophyDetails.GetComponent<RectTransform>().position = trophyDetailPosition;
 							}
 							
 							if (selectedTrophyDetails.owned){
@@ -900,10 +900,8 @@ public class MenuBehaviour : MonoBehaviour {
 						if (!zoomed) rotateMenuFunction();
 						else gameObject.transform.localRotation = Quaternion.Slerp(gameObject.transform.localRotation, zoomRotTarget, Time.deltaTime * rotationSpeed);
 						Camera cam = GetComponent<Camera>();
-						// The field of view eases towards zoomFOVTarget every frame. zoomFOVTarget
-						// is stored as object, so it must always hold a boxed float or this cast
-						// throws.
-						if (cam) cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, (float)zoomFOVTarget, Time.deltaTime * rotationSpeed);
+						// The field of view eases towards zoomFOVTarget every frame.
+						if (cam) cam.fieldOfView = Mathf.Lerp(cam.fieldOfView, zoomFOVTarget, Time.deltaTime * rotationSpeed);
 						
 					}
 
@@ -1018,7 +1016,6 @@ public class MenuBehaviour : MonoBehaviour {
 		
 		if (!StaticVars.isTouchScreen) {
 			// Select first button
-			GameObject Canvas = GameObject.Find ("Canvas");
 			myEventSystemScript.SetSelectedGameObject(GameObject.Find("Button_500000"));
 		}
 	}

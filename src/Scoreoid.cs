@@ -34,7 +34,7 @@ public class Scoreoid : MonoBehaviour
     private Hashtable achievementHash = new Hashtable();
     private string[] badgeList = new string[] {"Easy Gold", "Medium Gold", "Hard Gold", "Double Hit", "Triple Hit", "Quad Hit", "Quint Hit", "Mega Hit", "5x Streak", "10x Streak", "20x Streak", "30x Streak", "40x Streak", "Sureshot Arcade Level", "Perfect Arcade Level", "Perfect Tour Round", "Perfect Tour Level", "Bomberman", "Super Bomberman", "Duck Hunter"};
 
-    private object scores;
+    private string scores;
     private bool checkNew;
     private bool check;
     private bool loginError;
@@ -76,7 +76,7 @@ public class Scoreoid : MonoBehaviour
         GameObject cam = GameObject.Find("Main Camera");
         if (cam != null)
         {
-            script = (MenuBehaviour)cam.GetComponent("MenuBehaviour");
+            script = cam.GetComponent<MenuBehaviour>();
             script.DisableMenu();
         }
     }
@@ -87,7 +87,7 @@ public class Scoreoid : MonoBehaviour
         GameObject cam = GameObject.Find("Main Camera");
         if (cam != null)
         {
-            script = (MenuBehaviour)cam.GetComponent("MenuBehaviour");
+            script = cam.GetComponent<MenuBehaviour>();
             script.EnableMenu();
         }
     }
@@ -256,7 +256,7 @@ public class Scoreoid : MonoBehaviour
         {
             Debug.Log("request completed!: " + www.text);
 			scores = www.text;
-            ReadScores((string)scores, diff);
+            ReadScores(scores, diff);
         }
         else
             Debug.Log("WWW Error: " + www.error);
@@ -466,11 +466,11 @@ public class Scoreoid : MonoBehaviour
 			// A missing key causes a single fetch. The empty placeholder written below stops each
 			// OnGUI pass from starting another request for the same name.
 			if (achievementHash.ContainsKey(name)) {
-				string snackhield = (string)achievementHash[name];
-				if(snackhield != string.Empty) {
+				string playerAchieve = (string)achievementHash[name];
+				if(playerAchieve != string.Empty) {
 					// The stored badges are one comma-separated string, and ","[0] is the ','
 					// character.
-					string[] badges = snackhield.Split(","[0]);
+					string[] badges = playerAchieve.Split(","[0]);
 					int badgeCount = badges.Length;
 					int badgesPerRow = 5;
 					Rect achieveRect = new Rect();

@@ -113,9 +113,9 @@ public class Shotgun : MonoBehaviour {
         float angleInRad = UnityEngine.Random.Range(0.0f, angle) * Mathf.Deg2Rad;
         // The tilt angle is uniform in degrees, so directions bunch toward the centre instead of
         // spreading evenly over the cap.
-        Vector2 PointOnCircle = (UnityEngine.Random.insideUnitCircle.normalized) * Mathf.Sin(angleInRad) * 1;
-        Vector3 V = new Vector3(PointOnCircle.x, PointOnCircle.y, Mathf.Cos(angleInRad));
-        return targetDirection * V;
+        Vector2 pointOnCircle = (UnityEngine.Random.insideUnitCircle.normalized) * Mathf.Sin(angleInRad);
+        Vector3 localDirection = new Vector3(pointOnCircle.x, pointOnCircle.y, Mathf.Cos(angleInRad));
+        return targetDirection * localDirection;
     }
 
     virtual public void Awake() {
@@ -174,27 +174,27 @@ public class Shotgun : MonoBehaviour {
         // Degrees turned since the last hit, divided by elapsed seconds. Example: 10 degrees in
         // 0.25 s gives 40 deg/s, which passes the minimum of 20.
         skillSpeed = (angleDiff/skillTimer);
-        bool a;
+        bool isSkillShot;
         if(gameMode ==2)
-            a = (skeetsRemaining <=1);
+            isSkillShot = (skeetsRemaining <=1);
         else
         {
-            a = (skillTimer<skillTime);
+            isSkillShot = (skillTimer<skillTime);
            
-            if(a)
-                a = (angleDiff > skillMinAngle);
+            if(isSkillShot)
+                isSkillShot = (angleDiff > skillMinAngle);
 
-            if(a)
-                a = (skillSpeed > skillMinSpeed);
+            if(isSkillShot)
+                isSkillShot = (skillSpeed > skillMinSpeed);
         }
 
-        return a;
+        return isSkillShot;
     }
 
     virtual public void MakeSkillCam(Transform target)
     {
-        Transform sCam = (Transform) Instantiate(skillCam, transform.position, transform.rotation);
-        SkillShotAnimation skillAnimation =(SkillShotAnimation) sCam.GetComponent<SkillShotAnimation>();
+        Transform sCam = Instantiate(skillCam, transform.position, transform.rotation);
+        SkillShotAnimation skillAnimation = sCam.GetComponent<SkillShotAnimation>();
         skillAnimation.targetObj = target;
         Vector3 dir = (target.position - transform.position).normalized;
 
@@ -242,7 +242,7 @@ public class Shotgun : MonoBehaviour {
 
                     if(useRigidPellets)
                     {
-                        instancePelletR = (Transform) Instantiate(prefabPellet, transform.position + 4 * newDir, transform.rotation);
+                        instancePelletR = Instantiate(prefabPellet, transform.position + 4 * newDir, transform.rotation);
                         instancePelletR.transform.localScale = instancePelletR.transform.localScale * pelletSize;
                     
                         instancePelletR.GetComponent<Rigidbody>().AddForce(newDir * pelletSpeed);
@@ -251,7 +251,7 @@ public class Shotgun : MonoBehaviour {
                     {
                         // Non-rigid pellets are only visual markers placed pelletDisplayDist units
                         // out; the raycast below decides the hits.
-                        instancePelletR = (Transform) Instantiate(prefabPellet, transform.position + (newDir*pelletDisplayDist),  transform.rotation);
+                        instancePelletR = Instantiate(prefabPellet, transform.position + (newDir*pelletDisplayDist),  transform.rotation);
                         instancePelletR.transform.localScale = instancePelletR.transform.localScale * pelletSize;
                         Destroy(instancePelletR.GetComponent<Rigidbody>());
                     }
@@ -304,12 +304,12 @@ public class Shotgun : MonoBehaviour {
     virtual public void ShatterSkeet(Transform skeetObj, Vector3 impactPos)
     {
 
-        Transform fragInstance = (Transform) Instantiate(skeetFrags, skeetObj.position, skeetObj.rotation);
+        Transform fragInstance = Instantiate(skeetFrags, skeetObj.position, skeetObj.rotation);
         fragInstance.localScale = skeetObj.localScale;
         fragInstance.GetComponent<Rigidbody>().velocity = skeetObj.GetComponent<Rigidbody>().velocity;
         fragInstance.GetComponent<Rigidbody>().angularVelocity = skeetObj.GetComponent<Rigidbody>().angularVelocity;
 
-        Transform detailFragInstance = (Transform) Instantiate(skeetDetailFrags, skeetObj.position, skeetObj.rotation);
+        Transform detailFragInstance = Instantiate(skeetDetailFrags, skeetObj.position, skeetObj.rotation);
         detailFragInstance.GetComponent<Rigidbody>().velocity = skeetObj.GetComponent<Rigidbody>().velocity;
 
 
@@ -367,7 +367,7 @@ public class Shotgun : MonoBehaviour {
             other = hit.collider;
             if (other.gameObject.CompareTag("Target"))
             {
-				SkeetDown skeetDown = (SkeetDown)other.gameObject.GetComponent(typeof(SkeetDown));
+				SkeetDown skeetDown = other.gameObject.GetComponent<SkeetDown>();
 				skeetsRemaining = TurnManager.skeetsBeforeFade;
                 new MessageScorePoints(1);
                 new MessageSkeetDown(0);
@@ -386,17 +386,16 @@ public class Shotgun : MonoBehaviour {
                     }
                     if(skeetDown.specialFlag == 2)
                     {
-                        int map = skeetDown.uniqueFlag;
                         // UniqueDown is handled by another component on this GameObject, keyed by
                         // the target's uniqueFlag.
-                        this.SendMessage("UniqueDown", map);
+                        this.SendMessage("UniqueDown", skeetDown.uniqueFlag);
                     }
 			    }
                 // Flag 1 targets make no smoke, so lastSkeetSmoke keeps the earlier smoke.
                 if(skeetDown.specialFlag!=1)
                 {
                     // instantiate at position of shttle
-                    Transform smokeInstance = (Transform) Instantiate(smokePrefab);
+                    Transform smokeInstance = Instantiate(smokePrefab);
                     smokeInstance.transform.position = other.transform.position;
 				    lastSkeetSmoke = smokeInstance;
                 }
@@ -414,7 +413,7 @@ public class Shotgun : MonoBehaviour {
                 // Retagging and making the collider a trigger stops another pellet from setting
                 // the bomb off again or counting it twice.
                 other.gameObject.tag = "Untagged";
-                ((SphereCollider)other.gameObject.GetComponent(typeof(SphereCollider))).isTrigger = true;
+                other.gameObject.GetComponent<SphereCollider>().isTrigger = true;
                 other.gameObject.GetComponent<Renderer>().enabled = false;
                 bombsHit+=1;
                 if(bombsHit == 5)

@@ -95,9 +95,9 @@ public class SkeetShot : MonoBehaviour
 	public virtual Vector3 GetPointOnUnitSphereCap(Quaternion targetDirection, float angle)
 	{
 		var angleInRad = SRandom.Range(0.0f, angle) * Mathf.Deg2Rad;
-		var PointOnCircle = (SRandom.insideUnitCircle.normalized) * Mathf.Sin(angleInRad);
-		var V = new Vector3(PointOnCircle.x, PointOnCircle.y, Mathf.Cos(angleInRad));
-		return targetDirection * V;
+		var pointOnCircle = (SRandom.insideUnitCircle.normalized) * Mathf.Sin(angleInRad);
+		var localDirection = new Vector3(pointOnCircle.x, pointOnCircle.y, Mathf.Cos(angleInRad));
+		return targetDirection * localDirection;
 	
 	}
 
@@ -223,7 +223,6 @@ public class SkeetShot : MonoBehaviour
 	private float buttonTime = 0.3f;
 	public virtual void Update()
 	{
-		bool saveMe = true;
 		buttonTimer -= 0.01f;
 		// The pull cooldown drops by a fixed 0.01 per frame, not by elapsed time, so the 0.3 reset
 		// lasts about 30 frames whatever the frame rate.
@@ -235,7 +234,7 @@ public class SkeetShot : MonoBehaviour
 				// fire again after the button has hidden itself.
 				if (
 					buttonTimer < 0
-					&& skeetLaunchButton.activeSelf == saveMe)
+					&& skeetLaunchButton.activeSelf)
 				{
 
 					buttonTimer = buttonTime;
@@ -329,10 +328,10 @@ public class SkeetShot : MonoBehaviour
 			}
 			if (inactiveCounter <= 0)
 			{
-				float b = launchFlashOn ? 1.0f : 0.0f;
-				var a = skeetLaunchButton.GetComponent<Image>().color;
-				a.a = b;
-				skeetLaunchButton.GetComponent<Image>().color = a;
+				float alpha = launchFlashOn ? 1.0f : 0.0f;
+				var color = skeetLaunchButton.GetComponent<Image>().color;
+				color.a = alpha;
+				skeetLaunchButton.GetComponent<Image>().color = color;
 
 			}
 		}
@@ -520,7 +519,7 @@ public class SkeetShot : MonoBehaviour
 
 	public virtual void launchBomb()
 	{
-		Transform projInstance = Instantiate(prefabBomb, skeetStart, Quaternion.identity) as Transform;
+		Transform projInstance = Instantiate(prefabBomb, skeetStart, Quaternion.identity);
 		new MessageLaunchedSkeet();
 		projScript = projInstance.gameObject.AddComponent<Proj>();
 		if (projTex) projScript.tex = projTex;
@@ -655,7 +654,7 @@ public class SkeetShot : MonoBehaviour
 				break;
 			}
 
-			skeetInstance = Instantiate(prefabSkeetToUse, skeetStart, Quaternion.identity) as Transform;
+			skeetInstance = Instantiate(prefabSkeetToUse, skeetStart, Quaternion.identity);
 			skeetScript = skeetInstance.gameObject.AddComponent<SkeetDown>();
 			// SetSpecialPrefab returns false for ordinary difficulty targets, so isSkeet ends up
 			// true only for plain clay targets.
@@ -728,7 +727,7 @@ public class SkeetShot : MonoBehaviour
 		}
 		else
 		{
-			skeetInstance = Instantiate(prefabSkeetToUse, skeetStart, Quaternion.identity) as Transform;
+			skeetInstance = Instantiate(prefabSkeetToUse, skeetStart, Quaternion.identity);
 			skeetScript = skeetInstance.gameObject.AddComponent<SkeetDown>();
 		}
 
@@ -869,7 +868,7 @@ public class SkeetShot : MonoBehaviour
 			child.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 			if (PlayerPrefs.GetInt("Unique" + thisIndex, 0) > 0)
 			{
-				t = Instantiate(uniqueArray[thisIndex]) as Transform;
+				t = Instantiate(uniqueArray[thisIndex]);
 				uniqueItems[childCount] = t;
 				Destroy(t.GetComponent<Rigidbody>());
 				t.SetParent(child);
@@ -879,7 +878,7 @@ public class SkeetShot : MonoBehaviour
 				t.transform.rotation = rotation;
 				int scale = 20;
 				t.transform.localScale = new Vector3(scale, scale, scale);
-				Spinner s = t.gameObject.AddComponent(typeof(Spinner)) as Spinner;
+				Spinner s = t.gameObject.AddComponent<Spinner>();
 				s.spinRate = 1;
 				Temporary temp = t.gameObject.GetComponent<Temporary>();
 				temp.life = uniquePanelTime;

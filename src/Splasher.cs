@@ -17,9 +17,9 @@ public class Splasher  : MonoBehaviour {
     {
         // Only fragments and targets make a splash, at the first contact point.
         if (other.gameObject.CompareTag("fragment") || other.gameObject.CompareTag("Target")) { 
-			var ContactPoint = other.contacts[0];
+			var contact = other.contacts[0];
 
-			var splat = (Transform) Instantiate(splash, ContactPoint.point, splash.rotation);
+			Instantiate(splash, contact.point, splash.rotation);
         } 
     }
 
