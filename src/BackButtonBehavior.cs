@@ -48,7 +48,7 @@ public class BackButtonBehavior : MonoBehaviour
 
 	public virtual void PauseClick()
 	{
-		((Component)this).GetComponent<AudioSource>().PlayOneShot(clickSound);
+		GetComponent<AudioSource>().PlayOneShot(clickSound);
 		// Passes the new state before flipping the flag, so the two stay in step.
 		BackButtonBehavior.Pause(!GameSettings.paused);
 		GameSettings.paused = !GameSettings.paused;

@@ -127,7 +127,7 @@ public class GyroCam : MonoBehaviour
                 quatMult = new Quaternion(0, 0, 1, 0);
 
             // Keeps the screen awake while steering by gyroscope.
-            Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}else{
 			// Without a gyroscope the camera itself gets the same 180-degree roll that
 			// CenterCamera restores.
